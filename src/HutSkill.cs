@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// While active, shoves every enemy hit by a rightward ray further right each frame.
+/// </summary>
+public class HutSkill : MonoBehaviour {
+	public float rayLength;
+	public bool isActive;
+	RaycastHit2D[] hits;
+	public float hutSpeed;
+
+	void Update() {
+		if (isActive == true) {
+			Debug.DrawRay (transform.position, Vector2.right * rayLength, Color.red);
+
+			hits = Physics2D.RaycastAll (transform.position, Vector2.right, rayLength);
+			if (hits.Length > 0) {
+				foreach (RaycastHit2D hit in hits) {
+					// Every collider on the ray must carry a PlayerController, or this throws.
+					if (hit.collider.GetComponent<PlayerController> ().currentTypeObject == PlayerController.type_object.ENEMY) {
+						hit.collider.GetComponent<Animator> ().Play ("Damaged");
+						// Scaled by deltaTime, so hutSpeed is units per second.
+						hit.collider.transform.Translate (new Vector2 (hutSpeed * Time.deltaTime, 0));
+					}
+				}
+			}
+		}
+	}
+}
