@@ -10,7 +10,7 @@ public class CharIcon : MonoBehaviour {
 	public Image img;
 
 	void Update() {
-		int index = PlayerPrefs.GetInt ("currentPlayer");
+		int index = PlayerPrefs.GetInt ("playerIndex");
 
 		// A stored index outside charSprites throws; an unset key reads 0.
 		img.sprite = charSprites [index];

@@ -19,10 +19,10 @@ public class CharSelectionControler : MonoBehaviour {
 		instance = this;
 		// -1 means no fighter is saved. Otherwise that button becomes the one to dim on the next
 		// selection.
-		if (!PlayerPrefs.HasKey ("indexPlayer")) {
-			PlayerPrefs.SetInt ("indexPlayer", -1);
+		if (!PlayerPrefs.HasKey ("playerIndex")) {
+			PlayerPrefs.SetInt ("playerIndex", -1);
 		}
-		currentIndex = PlayerPrefs.GetInt ("indexPlayer");
+		currentIndex = PlayerPrefs.GetInt ("playerIndex");
 		if (currentIndex == -1) {
 		} else {
 			currentSelectedButton = charButtons [currentIndex];

@@ -6,6 +6,9 @@ public class GameService : MonoBehaviour
 {
     public static GameService Instance;
 
+    // The page CheckConnection asks for.
+    public string connectionCheckUrl = "http://google.com";
+
     void Awake() // Called at the start of the game
     {
         if (Instance == null)
@@ -54,7 +57,7 @@ public class GameService : MonoBehaviour
 
         // Any non-empty successful response counts as online; both content branches below return
         // true.
-        string str = GetHtmlFromUri("http://google.com");
+        string str = GetHtmlFromUri(connectionCheckUrl);
 
         if (str == string.Empty)
         {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class MovingPart : MonoBehaviour {
+public partial class MovingPart : MonoBehaviour {
 	public float moveSpeed;
 	private float lastSpeed;
 	public bool correct;
@@ -9,20 +9,6 @@ public class MovingPart : MonoBehaviour {
 	public float rightX;
 	public float changeDirectionDelay;
 
-
-	// Update is called once per frame
-	void Update () {
-		Vector2 v = transform.position;
-		v.x += moveSpeed*Time.deltaTime;
-		transform.position = v;
-
-		// The direction check reverses only while heading outward, so a marker still past the
-		// bound is not flipped back every frame.
-		if(v.x>rightX && moveSpeed>0 || v.x<leftX && moveSpeed<0)
-		{
-			ChangeDirection();
-		}
-	}
 	public void Stop()
 	{
 		// The speed is kept in lastSpeed when stopping.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class MovingPart : MonoBehaviour {
+public partial class MovingPart : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
@@ -23,6 +23,17 @@ public class MovingPart : MonoBehaviour {
 				
 				transform.position = KiBar.instance.startPosition.position;
 			}
+		}
+
+		Vector2 v = transform.position;
+		v.x += moveSpeed*Time.deltaTime;
+		transform.position = v;
+
+		// The direction check reverses only while heading outward, so a marker still past the
+		// bound is not flipped back every frame.
+		if(v.x>rightX && moveSpeed>0 || v.x<leftX && moveSpeed<0)
+		{
+			ChangeDirection();
 		}
 	}
 }

@@ -7,14 +7,14 @@ public class SelectCharacterPanel : MonoBehaviour {
     // Use this for initialization
     void Start () {
 		// First run stores character 0 so later reads always find the key.
-		if(!PlayerPrefs.HasKey("CurrentCharacter"))
+		if(!PlayerPrefs.HasKey("playerIndex"))
         {
-            PlayerPrefs.SetInt("CurrentCharacter",0);
+            PlayerPrefs.SetInt("playerIndex",0);
             currentCharacter = 0;
         }
         else
         {
-            currentCharacter = PlayerPrefs.GetInt("CurrentCharacter");
+            currentCharacter = PlayerPrefs.GetInt("playerIndex");
         }
 
         // Marks the chosen character's button; the stored index must be below charsBtnTxt.Length

@@ -1,0 +1,6 @@
+public enum GameState {
+	MainMenu,
+	Playing,
+	Paused,
+	GameOver
+}

@@ -1,0 +1,126 @@
+// Stand-in for Unity's engine (UnityEngine): Animator with named clips and their events; nothing is drawn.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
+
+    public sealed class AnimationEvent
+    {
+        public float time;
+        public string functionName;
+        public int intParameter;
+        public float floatParameter;
+        public string stringParameter;
+    }
+
+    public sealed class AnimationClip : Object
+    {
+        public float length;
+        public bool isLooping;
+        internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+
+        public AnimationClip(string name, float length, bool isLooping = false)
+        {
+            this.name = name;
+            this.length = length;
+            this.isLooping = isLooping;
+        }
+
+        public void AddEvent(AnimationEvent evt) { events.Add(evt); events.Sort((a, b) => a.time.CompareTo(b.time)); }
+    }
+
+    /// <summary>Play starts a state's clip from its beginning; as the clip passes an event's time the event is sent to
+    /// every behaviour on the object. A clip that ends stays on its last frame.</summary>
+    public class Animator : Behaviour
+    {
+        [SerializeField] List<AnimationClip> clips = new List<AnimationClip>();
+        [SerializeField] public string defaultState;
+        public AnimatorUpdateMode updateMode;
+        AnimationClip current;
+        float stateTime;
+        bool fresh;
+        int playCount;
+
+        public void AddClip(AnimationClip clip) { clips.Add(clip); }
+        public string currentState { get { return current?.name; } }
+
+        internal void Rebind()
+        {
+            current = null;
+            if (!string.IsNullOrEmpty(defaultState)) Play(defaultState);
+        }
+
+        public void Play(string stateName)
+        {
+            var clip = clips.FirstOrDefault(c => c.name == stateName);
+            if (clip == null)
+            {
+                Debug.LogWarning(name + ": Animator.GotoState: State could not be found: " + stateName);
+                return;
+            }
+            if (clip != current) Engine.Print("[anim] " + name + ": " + stateName);
+            current = clip;
+            stateTime = 0f;
+            fresh = true;
+            playCount++;
+        }
+
+        internal void Tick()
+        {
+            if (current == null) return;
+            float dt = updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime;
+            if (dt <= 0f && !fresh) return;
+            float from = stateTime, to = stateTime + dt;
+            if (!current.isLooping && to >= current.length)
+            {
+                to = current.length;
+                if (from >= current.length && !fresh) return;
+            }
+            if (!Fire(from, System.Math.Min(to, current.length), fresh)) return;
+            fresh = false;
+            if (current.isLooping && current.length > 0f && to >= current.length)
+            {
+                while (to >= current.length) to -= current.length;
+                if (!Fire(0f, to, true)) return;
+            }
+            stateTime = to;
+        }
+
+        // Returns false when an event changed the state or removed the object.
+        bool Fire(float from, float to, bool inclusive)
+        {
+            int play = playCount;
+            foreach (var e in current.events.ToArray())
+            {
+                if (!(e.time > from || inclusive && e.time >= from) || e.time > to) continue;
+                Send(e);
+                if (play != playCount || destroyed || !gameObject.activeInHierarchy || gameObject.pendingDestroy) return false;
+            }
+            return true;
+        }
+
+        void Send(AnimationEvent e)
+        {
+            bool received = false;
+            foreach (var c in gameObject.components.ToArray())
+            {
+                if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
+                var m = Engine.FindEventMethod(mb.GetType(), e.functionName);
+                if (m == null) continue;
+                received = true;
+                var ps = m.GetParameters();
+                object arg = null;
+                if (ps.Length == 1)
+                {
+                    var t = ps[0].ParameterType;
+                    arg = t == typeof(int) ? e.intParameter : t == typeof(float) ? e.floatParameter : t == typeof(string) ? e.stringParameter : t == typeof(AnimationEvent) ? e : (object)null;
+                }
+                Engine.Invoke(mb, e.functionName, arg, ps.Length == 1, true, out _);
+            }
+            if (!received) Debug.LogError("AnimationEvent '" + e.functionName + "' on animation '" + current.name + "' on " + name + " has no receiver!");
+        }
+    }
+}
