@@ -7,7 +7,7 @@ using static Build;
 
 public static partial class Scenes
 {
-    public const int FighterCount = 2;
+    public static int FighterCount { get { return Roster.Names.Length; } }
     public const int StageCount = 4;
 
     /// <summary>Where GameService checks the connection: this machine, unless GAME_CONNECTION_URL says otherwise.</summary>
@@ -16,6 +16,8 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.RegisterScene(0, "Menu", Menu);
+        Engine.RegisterScene(1, "Fight", () => Fight(false));
+        Engine.RegisterScene(3, "Watch", () => Fight(true));
     }
 
     /// <summary>The persistent managers; a scene's copies remove themselves when the first ones live on.</summary>

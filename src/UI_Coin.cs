@@ -19,5 +19,6 @@ public class UI_Coin : MonoBehaviour {
 	
 	public void UpdateCoin()
 	{
+		txt_numCoin.text = DataScript.Instance.GetCoin() + "";
 	}
 }

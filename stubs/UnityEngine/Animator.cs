@@ -45,7 +45,6 @@ namespace UnityEngine
         int playCount;
 
         public void AddClip(AnimationClip clip) { clips.Add(clip); }
-        public string currentState { get { return current?.name; } }
 
         internal void Rebind()
         {
@@ -61,7 +60,7 @@ namespace UnityEngine
                 Debug.LogWarning(name + ": Animator.GotoState: State could not be found: " + stateName);
                 return;
             }
-            if (clip != current) Engine.Print("[anim] " + name + ": " + stateName);
+            if (clip != current) Engine.Print("[anim] " + Engine.Label(gameObject) + ": " + stateName);
             current = clip;
             stateTime = 0f;
             fresh = true;

@@ -27,6 +27,13 @@ namespace UnityEngine
 
         public static void Print(string line) { Out.WriteLine(line); }
 
+        /// <summary>The object's name, with #n when several objects in the scene share it.</summary>
+        internal static string Label(GameObject g)
+        {
+            var same = objects.Where(o => o.name == g.name && !o.IsPrefab).ToList();
+            return same.Count > 1 ? g.name + "#" + (same.IndexOf(g) + 1) : g.name;
+        }
+
         public static void RegisterScene(int index, string name, Action build) { scenes[index] = new KeyValuePair<string, Action>(name, build); }
 
         /// <summary>Keeps go out of every scene: no messages, kept across loads; Instantiate copies it into the scene.</summary>

@@ -1,0 +1,111 @@
+using UnityEngine;
+using Xunit;
+
+public class FightRuleTests
+{
+    static PlayerController Player { get { return PlayerSpawner.instance.playerController; } }
+    static PlayerController Enemy { get { return PlayerSpawner.instance.enemyController; } }
+
+    static Game Training()
+    {
+        var menu = new Game();
+        PlayerPrefs.SetInt("IsTraining", 1);
+        PlayerPrefs.Save();
+        var game = new Game(1, menu.prefs);
+        game.Do("wait 2");
+        return game;
+    }
+
+    [Fact]
+    public void ComboWrapsAfterTheLastAttackAndRestartsAfterTheComboTime()
+    {
+        var game = Training();
+        for (int i = 1; i <= Player.maxTypeAtk; i++)
+        {
+            Player.currentState = PlayerController.type_state.IDLE;
+            Player.Attack();
+            Assert.Equal(i % Player.maxTypeAtk, Player.currentTypeAtk);
+        }
+        Player.currentState = PlayerController.type_state.IDLE;
+        Player.Attack();
+        Assert.Equal(1, Player.currentTypeAtk);
+        game.Do("wait " + (Player.MAX_COMBO_TIME + 0.1f));
+        Assert.Equal(0, Player.currentTypeAtk);
+        Assert.Contains("Attack1", game.Do("key A"));
+    }
+
+    [Fact]
+    public void DefendBlocksDamageAndALethalStrongHitKnocksDownEvenWhenUnshockable()
+    {
+        var game = new Game(1);
+        game.Do("wait 2");
+        Enemy.isDefend = true;
+        Enemy.GetLightAttack(10f);
+        Enemy.GetStrongAttack(10f);
+        Assert.Equal(100f, Enemy.health);
+
+        Enemy.isDefend = false;
+        Enemy.unShockable = true;
+        Enemy.GetStrongAttack(10f);
+        Assert.NotEqual(PlayerController.type_state.STUN, Enemy.currentState);
+        game.Do("wait 0.05");
+        int from = game.screen.ToString().Length;
+        Enemy.GetStrongAttack(95f);
+        Assert.Equal(PlayerController.type_state.STUN, Enemy.currentState);
+        Assert.Contains(": Die", game.screen.ToString().Substring(from));
+        game.Do("wait " + GameController.Instance.delayGameOver);
+        Assert.Equal(GameState.GameOver, GameController.Instance.GSM.gameState);
+    }
+
+    [Fact]
+    public void ASkillCannotStartWhileStunnedJumpingOrCooling()
+    {
+        var game = Training();
+        game.Do("wait 3");
+        var skill = Player.skillStatus[0];
+        Assert.True(skill.canUseSkill);
+        Player.currentState = PlayerController.type_state.STUN;
+        Player.UseSkill(1);
+        Assert.True(skill.canUseSkill);
+
+        Player.currentState = PlayerController.type_state.IDLE;
+        game.Do("key Space");
+        Player.UseSkill(1);
+        Assert.True(skill.canUseSkill);
+        game.Do("wait 1");
+
+        Player.UseSkill(1);
+        Assert.False(skill.canUseSkill);
+        game.Do("wait 1");
+        Player.UseSkill(1);
+        Assert.NotEqual(PlayerController.type_state.SKILL, Player.currentState);
+    }
+
+    [Fact]
+    public void ARayMeetsTheColliderItStartsInAndStartCoroutineByNameCallsAVoidMethod()
+    {
+        var game = Training();
+        var hits = Player.CastView(0.1f);
+        Assert.Equal(Player.box2D, hits[0].collider);
+        Assert.Equal(0f, hits[0].distance);
+
+        Player.StartCoroutine("Attack");
+        Assert.Equal(PlayerController.type_state.ATTACKING, Player.currentState);
+    }
+
+    [Fact]
+    public void AiPicksTheFarthestReachingSkillOnlyAtThatDistance()
+    {
+        var game = new Game(1);
+        game.Do("wait 2");
+        var ai = Enemy.aiController;
+        foreach (var s in Enemy.skillStatus) s.canUseSkill = true;
+        int farthest = System.Array.IndexOf(ai.skillViewsLength, Mathf.Max(Mathf.Max(ai.skillViewsLength[0], ai.skillViewsLength[1]), ai.skillViewsLength[2]));
+        float reach = ai.skillViewsLength[farthest];
+
+        Player.transform.position = Enemy.transform.position - new Vector3(reach + 0.1f, 0, 0);
+        Assert.Equal(farthest, ai.SmartChooseSkill());
+        Player.transform.position = Enemy.transform.position - new Vector3(reach - 0.1f, 0, 0);
+        Assert.Equal(-1, ai.SmartChooseSkill());
+    }
+}
