@@ -120,8 +120,9 @@ public static partial class Scenes
     static void ResultTexts(Transform canvas)
     {
         var result = Obj("ResultText", canvas, 0, 0, false);
-        Add<SpriteRenderer>(result);
-        Add<ResultText>(result, r => r.textSprite = new[] { Art("text_miss"), Art("text_attack"), Art("text_defend"), Art("text_success"), Art("text_fail") });
+        var picture = Add<SpriteRenderer>(result);
+        Add<ResultText>(result, r => r.sprite = picture);
+        result.GetComponent<ResultText>().textSprite = new[] { Art("text_miss"), Art("text_attack"), Art("text_defend"), Art("text_success"), Art("text_fail") };
         Add<ResultTextControler>(Obj("ResultTextControler", canvas), r => r.resultText = result);
     }
 

@@ -17,6 +17,7 @@ public static partial class Scenes
     {
         Engine.RegisterScene(0, "Menu", Menu);
         Engine.RegisterScene(1, "Fight", () => Fight(false));
+        Engine.RegisterScene(2, "Tutorial", Tutorial);
         Engine.RegisterScene(3, "Watch", () => Fight(true));
     }
 

@@ -71,7 +71,7 @@ public class MoveListController : MonoBehaviour {
 	public void ProcessWhenFinishMove(bool isSuccess){
 		bossCounter.SetActive(false);
 		canPress = false;
-		EnemySpawner.instance.enemyController.StartCoroutine ("Attack");
+		PlayerSpawner.instance.enemyController.StartCoroutine ("Attack");
 		// The list stays visible for 1 second so the pressed arrow colours can be seen.
 		StartCoroutine (HideMoveList());
 			if (!isSuccess) {

@@ -99,7 +99,7 @@ public class MoveListControllerTotorial : MoveListController {
 		{
 			ResultTextControler.instance.ShowInfoText(TypeText.TYPE_SUCCESS);
 			// The enemy's Attack coroutine is started by name, so it must exist on that component.
-			EnemySpawner.instance.enemyController.StartCoroutine("Attack");
+			PlayerSpawner.instance.enemyController.StartCoroutine("Attack");
 			TutorialController.instance.ShowFinishPanel();
 		}
 		else

@@ -30,12 +30,14 @@ namespace GoogleMobileAds.Api
     {
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<EventArgs> OnAdFailedToLoad;
-        readonly string adUnitId;
+        bool visible;
 
-        public BannerView(string adUnitId, AdSize size, AdPosition position) { this.adUnitId = adUnitId; }
+        public BannerView(string adUnitId, AdSize size, AdPosition position) { }
         public void LoadAd(AdRequest request) { OnAdLoaded?.Invoke(this, EventArgs.Empty); }
-        public void Show() { Engine.Print("[ad] banner shown"); }
-        public void Hide() { Engine.Print("[ad] banner hidden"); }
+
+        // Printed when what the player sees changes.
+        public void Show() { if (!visible) Engine.Print("[ad] banner shown"); visible = true; }
+        public void Hide() { if (visible) Engine.Print("[ad] banner hidden"); visible = false; }
         public void Destroy() { Engine.Print("[ad] banner destroyed"); }
     }
 

@@ -34,6 +34,13 @@ namespace UnityEngine
             return same.Count > 1 ? g.name + "#" + (same.IndexOf(g) + 1) : g.name;
         }
 
+        /// <summary>Prints a change of the picture an object shows.</summary>
+        internal static Sprite ShowSprite(GameObject go, Sprite old, Sprite now)
+        {
+            if (now != old && !building && !go.IsPrefab) Print("[sprite] " + Label(go) + ": " + (now == null ? "none" : now.name));
+            return now;
+        }
+
         public static void RegisterScene(int index, string name, Action build) { scenes[index] = new KeyValuePair<string, Action>(name, build); }
 
         /// <summary>Keeps go out of every scene: no messages, kept across loads; Instantiate copies it into the scene.</summary>

@@ -40,7 +40,8 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        [SerializeField] public Sprite sprite;
+        [SerializeField] Sprite shown;
+        public Sprite sprite { get { return shown; } set { shown = Engine.ShowSprite(gameObject, shown, value); } }
         [SerializeField] public Color color = Color.white;
     }
 

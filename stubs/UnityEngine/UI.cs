@@ -53,7 +53,8 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        [SerializeField] public Sprite sprite;
+        [SerializeField] Sprite shown;
+        public Sprite sprite { get { return shown; } set { shown = Engine.ShowSprite(gameObject, shown, value); } }
         [SerializeField] float fill = 1f;
         public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
