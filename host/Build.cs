@@ -1,5 +1,6 @@
 // The start program: helpers that make objects, widgets and placeholder art as a scene or prefab asset would hold them.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
@@ -77,6 +78,21 @@ public static class Build
             else if (parameter is string s) e.stringParameter = s;
             clip.AddEvent(e);
         }
+        return clip;
+    }
+
+    /// <summary>A clip that ends in ReturnIdleAfterUseSkill.</summary>
+    public static AnimationClip Use(string name, float length, params (float time, string function, object parameter)[] events)
+    {
+        var clip = Anim(name, length, false, events);
+        clip.AddEvent(new AnimationEvent { time = length, functionName = "ReturnIdleAfterUseSkill" });
+        return clip;
+    }
+
+    /// <summary>Sets field of the component of type T to each key's value as the clip passes it.</summary>
+    public static AnimationClip Curve<T>(AnimationClip clip, string field, params (float time, float value)[] keys)
+    {
+        clip.SetCurve("", typeof(T), field, new AnimationCurve(keys.Select(k => new Keyframe(k.time, k.value)).ToArray()));
         return clip;
     }
 

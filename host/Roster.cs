@@ -9,13 +9,22 @@ using static Build;
 public static partial class Roster
 {
     public const float StandY = Scenes.GroundTop + 0.25f;
-    public static readonly string[] Names = { "Ember", "Tide" };
+    public static readonly string[] Names =
+    {
+        "Ember", "Tide", "Sage", "Storm", "Lotus", "Fox", "Fang", "Boulder", "Puppeteer", "Blossom", "Frost", "Titan", "Blob",
+        "Guardian", "Bulwark", "Phantom"
+    };
     static GameObject[] fighters;
     static readonly Dictionary<string, UnityEngine.Object> cache = new Dictionary<string, UnityEngine.Object>();
 
     public static GameObject[] Prefabs()
     {
-        if (fighters == null || fighters.Any(f => f == null)) fighters = new[] { Ember(), Tide() };
+        if (fighters == null || fighters.Any(f => f == null))
+            fighters = new[]
+            {
+                Ember(), Tide(), Sage(), Storm(), Lotus(), Fox(), Fang(), Boulder(), Puppeteer(), Blossom(), Frost(), Titan(), Blob(),
+                Guardian(), Bulwark(), Phantom()
+            };
         return fighters;
     }
 
@@ -23,10 +32,12 @@ public static partial class Roster
     static GameObject Ember()
     {
         var go = Fighter("Ember", new[] { 0.4f, 1.8f, 1.5f },
-            Anim("Skill1", 0.5f, false, (0.25f, "CastAttack", 1), (0.5f, "ReturnIdleAfterUseSkill", null)),
-            Anim("Skill2", 0.6f, false, (0.3f, "SumonDestroyableObject", 0), (0.6f, "ReturnIdleAfterUseSkill", null)),
-            Anim("Skill3", 0.8f, false, (0.4f, "SumonDestroyableObject", 1), (0.8f, "ReturnIdleAfterUseSkill", null)));
+            Use("Skill1", 0.5f, (0.25f, "CastAttack", 1)),
+            Use("Skill2", 0.6f, (0.3f, "SumonDestroyableObject", 0), (0.3f, "MakeSkillFire", null)),
+            Use("Skill3", 0.8f, (0.4f, "SumonDestroyableObject", 1)));
         Helper(go, Projectile("Fireball", 8f, 2.5f, false), Projectile("Meteor", 12f, 1.5f, true, explode: true));
+        Add<SoundEffectHelper>(go);
+        Add<RayDebugger>(go, r => r.rayLength = 0.4f);
         return go;
     }
 
@@ -34,13 +45,14 @@ public static partial class Roster
     static GameObject Tide()
     {
         var go = Fighter("Tide", new[] { 1.8f, 0.4f, 1.2f },
-            Anim("Skill1", 0.5f, false, (0.25f, "SumonDestroyableObject", 0), (0.5f, "ReturnIdleAfterUseSkill", null)),
-            Anim("Skill2", 0.6f, false, (0.2f, "CastAttack", 0), (0.4f, "CastAttack", 1), (0.6f, "ReturnIdleAfterUseSkill", null)),
-            Anim("Skill3", 0.8f, false, (0.4f, "SumonDestroyableObject", 1), (0.8f, "ReturnIdleAfterUseSkill", null)));
+            Use("Skill1", 0.5f, (0.25f, "SumonDestroyableObject", 0), (0.25f, "MakeWaterSound", null)),
+            Use("Skill2", 0.6f, (0.2f, "CastAttack", 0), (0.4f, "CastAttack", 1)),
+            Use("Skill3", 0.8f, (0.4f, "SumonDestroyableObject", 1)));
         var wave = Projectile("Wave", 3f, 1.2f, true);
         wave.GetComponent<SkillObjectOnePiece>().isCastingAttack = true;
         wave.GetComponent<SkillObjectOnePiece>().castAtkDelay = 0.2f;
-        Helper(go, Projectile("WaterBall", 7f, 2.5f, true), wave);
+        Helper(go, Projectile("WaterBall", 7f, 2.5f, true, type: typeof(SkillObjectOnepieceOneHit)), wave);
+        Add<OPSoundHelper>(go);
         return go;
     }
 
@@ -54,9 +66,10 @@ public static partial class Roster
     /// <summary>A fighter as its prefab holds it: controller, AI (off until the fight starts), three skills, body, box,
     /// animator with the common clips and the three skill clips.</summary>
     static GameObject Fighter(string name, float[] skillReach, AnimationClip skill1, AnimationClip skill2, AnimationClip skill3,
-        Type controller = null, float health = 100f)
+        Type controller = null, string tag = "Player", params AnimationClip[] more)
     {
         var go = Prefab(name);
+        go.tag = tag;
         go.layer = LayerMask.NameToLayer(LayerCollisionController.normalLayerName);
         Renderer(go, name);
         Box(go, 0.3f, 0.5f);
@@ -71,10 +84,12 @@ public static partial class Roster
             a.skillViewsLength = skillReach;
             a.skillWaitPlayerIdle = new bool[3];
             a.periodTimeInRunaway = 1f;
+            a.minX = -1.9f;
+            a.maxX = 1.9f;
             a.enabled = false;
         });
         var pc = (PlayerController)go.AddComponent(controller ?? typeof(PlayerController));
-        pc.health = health;
+        pc.health = 100f;
         pc.moveSpeed = 1.2f;
         pc.jumpForce = 170f;
         pc.maxTypeAtk = 3;
@@ -101,6 +116,7 @@ public static partial class Roster
             skill1, skill2, skill3,
             Anim("Damaged", 0.3f, false), Anim("Die", 1f, false),
             Anim("Teleport", 0.3f, false, (0.3f, "ChangeToDynamicBody", null)));
+        foreach (var clip in more) go.GetComponent<Animator>().AddClip(clip);
         return go;
     }
 
@@ -112,16 +128,14 @@ public static partial class Roster
     }
 
     /// <summary>A flying skill object; an exploding one stops and plays Explosion, which ends in Remove.</summary>
-    static GameObject Projectile(string name, float damage, float speed, bool light, bool explode = false)
+    static GameObject Projectile(string name, float damage, float speed, bool light, bool explode = false, Type type = null)
     {
         var go = Prefab(name);
         Renderer(go, name);
         Box(go, 0.15f, 0.15f, true);
-        Add<SkillObjectOnePiece>(go, s =>
-        {
-            s.damage = damage; s.moveSpeedX = speed; s.rayOrighinal = go.transform; s.rayLength = 0.15f;
-            s.isLightSkill = light; s.hasExplosionState = explode;
-        });
+        var skill = (SkillObjectOnePiece)go.AddComponent(type ?? typeof(SkillObjectOnePiece));
+        skill.damage = damage; skill.moveSpeedX = speed; skill.rayOrighinal = go.transform; skill.rayLength = 0.15f;
+        skill.isLightSkill = light; skill.hasExplosionState = explode;
         if (explode) Animator(go, "Fly", Anim("Fly", 0.5f, true), Anim("Explosion", 0.4f, false, (0.4f, "Remove", null)));
         return go;
     }

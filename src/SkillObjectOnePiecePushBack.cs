@@ -12,6 +12,6 @@ public class SkillObjectOnePiecePushBack : SkillObjectOnePiece {
     /// </summary>
     public void PushBack()
     {
-        EnemySpawner.instance.enemyController.rig2d.AddForce(new Vector2(xForce, yForce));
+        PlayerSpawner.instance.enemyController.rig2d.AddForce(new Vector2(xForce, yForce));
     }
 }

@@ -23,7 +23,7 @@ public class TargetCharacterSkillObject : SkillObjectOnePiece {
 	void Start()
 	{
 		// The target is fixed in Start, so a later enemy swap is not followed.
-		targetTransform = EnemySpawner.instance.enemyController.transform;
+		targetTransform = PlayerSpawner.instance.enemyController.transform;
 	}
 	
 	void Update()

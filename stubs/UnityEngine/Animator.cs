@@ -1,5 +1,7 @@
 // Stand-in for Unity's engine (UnityEngine): Animator with named clips and their events; nothing is drawn.
+using System;
 using System.Collections;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -14,6 +16,19 @@ namespace UnityEngine
         public int intParameter;
         public float floatParameter;
         public string stringParameter;
+        internal Type curveType;
+    }
+
+    public struct Keyframe
+    {
+        public float time, value;
+        public Keyframe(float time, float value) { this.time = time; this.value = value; }
+    }
+
+    public class AnimationCurve
+    {
+        public Keyframe[] keys;
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
     }
 
     public sealed class AnimationClip : Object
@@ -30,6 +45,13 @@ namespace UnityEngine
         }
 
         public void AddEvent(AnimationEvent evt) { events.Add(evt); events.Sort((a, b) => a.time.CompareTo(b.time)); }
+
+        /// <summary>A field of a component on the animated object, set to each key's value as the clip passes it.</summary>
+        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
+        {
+            foreach (var k in curve.keys)
+                AddEvent(new AnimationEvent { time = k.time, functionName = propertyName, floatParameter = k.value, curveType = type });
+        }
     }
 
     /// <summary>Play starts a state's clip from its beginning; as the clip passes an event's time the event is sent to
@@ -40,11 +62,17 @@ namespace UnityEngine
         [SerializeField] public string defaultState;
         public AnimatorUpdateMode updateMode;
         AnimationClip current;
+        readonly Dictionary<(Component, FieldInfo), object> animatedDefaults = new Dictionary<(Component, FieldInfo), object>();
         float stateTime;
         bool fresh;
         int playCount;
 
-        public void AddClip(AnimationClip clip) { clips.Add(clip); }
+        /// <summary>The clip of the state named as the clip; a later one replaces an earlier one of that name.</summary>
+        public void AddClip(AnimationClip clip)
+        {
+            clips.RemoveAll(c => c.name == clip.name);
+            clips.Add(clip);
+        }
 
         internal void Rebind()
         {
@@ -61,6 +89,9 @@ namespace UnityEngine
                 return;
             }
             if (clip != current) Engine.Print("[anim] " + Engine.Label(gameObject) + ": " + stateName);
+            // Leaving a state puts the fields its clip animated back to their values from before.
+            foreach (var pair in animatedDefaults) pair.Key.Item2.SetValue(pair.Key.Item1, pair.Value);
+            animatedDefaults.Clear();
             current = clip;
             stateTime = 0f;
             fresh = true;
@@ -103,6 +134,17 @@ namespace UnityEngine
 
         void Send(AnimationEvent e)
         {
+            if (e.curveType != null)
+            {
+                foreach (var c in gameObject.GetComponents<Component>())
+                {
+                    var f = e.curveType.IsInstanceOfType(c) ? c.GetType().GetField(e.functionName) : null;
+                    if (f == null) continue;
+                    if (!animatedDefaults.ContainsKey((c, f))) animatedDefaults[(c, f)] = f.GetValue(c);
+                    f.SetValue(c, f.FieldType == typeof(bool) ? (object)(e.floatParameter != 0f) : Engine.Convert(e.floatParameter, f.FieldType));
+                }
+                return;
+            }
             bool received = false;
             foreach (var c in gameObject.components.ToArray())
             {

@@ -38,11 +38,16 @@ namespace UnityEngine
         [SerializeField] public bool freezeRotation;
         public Vector2 velocity;
 
-        /// <summary>Turning a body Static stops it dead.</summary>
+        /// <summary>Turning a body Static stops it dead and ends its contacts; they start again when it lands.</summary>
         public RigidbodyType2D bodyType
         {
             get { return type; }
-            set { type = value; if (value == RigidbodyType2D.Static) velocity = Vector2.zero; }
+            set
+            {
+                if (value == RigidbodyType2D.Static && type != value) Physics2D.EndContacts(this);
+                type = value;
+                if (value == RigidbodyType2D.Static) velocity = Vector2.zero;
+            }
         }
 
         public bool isKinematic
@@ -90,6 +95,17 @@ namespace UnityEngine
         static readonly HashSet<(Rigidbody2D, Collider2D)> contacts = new HashSet<(Rigidbody2D, Collider2D)>();
 
         internal static void Clear() { triggerPairs.Clear(); contacts.Clear(); }
+
+        internal static void EndContacts(Rigidbody2D body)
+        {
+            foreach (var k in contacts.Where(k => k.Item1 == (object)body).ToList())
+            {
+                contacts.Remove(k);
+                var box = body.GetComponents<Collider2D>().FirstOrDefault(c => !c.isTrigger);
+                Message(body.gameObject, "OnCollisionExit2D", new Collision2D { collider = k.Item2 });
+                if (k.Item2 && box != null) Message(k.Item2.gameObject, "OnCollisionExit2D", new Collision2D { collider = box });
+            }
+        }
 
         static bool Overlap(Bounds a, Bounds b)
         {

@@ -1,0 +1,117 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+public class RosterTests
+{
+    readonly ITestOutputHelper log;
+    public RosterTests(ITestOutputHelper log) { this.log = log; }
+
+    static PlayerController Player { get { return PlayerSpawner.instance.playerController; } }
+    static PlayerController Enemy { get { return PlayerSpawner.instance.enemyController; } }
+
+    static Game Pick(int player, int enemy, bool training)
+    {
+        var menu = new Game();
+        PlayerPrefs.SetInt("playerIndex", player);
+        PlayerPrefs.SetInt("enemyIndex", enemy);
+        PlayerPrefs.SetInt("IsTraining", training ? 1 : 0);
+        PlayerPrefs.Save();
+        var game = new Game(1, menu.prefs);
+        game.Do("wait 2");
+        return game;
+    }
+
+    [Fact]
+    public void EveryFighterUsesItsThreeSkillsWithoutErrors()
+    {
+        for (int i = 0; i < Roster.Names.Length; i++)
+        {
+            // The special opponents take no keys: their AI's calls are made here.
+            bool special = Roster.Prefabs()[i].GetComponent<EnemyControler>() != null;
+            var game = special ? Pick(0, i, true) : Pick(i, 0, true);
+            PlayerSpawner.instance.isTestSkillMode = true;
+            var user = special ? Enemy : Player;
+            var other = special ? Player : Enemy;
+            int from = game.screen.ToString().Length;
+            for (int k = 1; k <= 3; k++)
+            {
+                user.transform.position = new Vector3(special ? 0.6f : -0.6f, Roster.StandY, 0);
+                other.transform.position = new Vector3(special ? 0f : 0f, Roster.StandY, 0);
+                if (special) user.UseSkill(k);
+                game.Do(special ? "wait 0" : "key " + "SDF"[k - 1], "wait 3");
+            }
+            string shown = game.screen.ToString().Substring(from);
+            log.WriteLine("== " + Roster.Names[i] + "\n" + shown);
+            foreach (var skill in new[] { "Skill1", "Skill2", "Skill3" }) Assert.Contains(": " + skill, shown);
+            Assert.DoesNotContain("[error]", shown);
+        }
+    }
+
+    /// <summary>Fighter index by name; the opponent is the still training dummy in front.</summary>
+    static Game Use(string fighter, out float health)
+    {
+        var game = Pick(System.Array.IndexOf(Roster.Names, fighter), 0, true);
+        PlayerSpawner.instance.isTestSkillMode = true;
+        Enemy.transform.position = Player.transform.position + new Vector3(0.6f, 0, 0);
+        health = Enemy.health;
+        return game;
+    }
+
+    static int Count(string text, string line) { return text.Split('\n').Count(l => l == line); }
+
+    [Fact]
+    public void ACloneHitsOnceAndTheMultiHitDashHitsLightlyUpToItsCountThenOnceStrongly()
+    {
+        var game = Use("Fox", out float health);
+        string shown = game.Do("key D", "wait 2.5");
+        Assert.Equal(1, Count(shown, "[sound] hitSound"));
+        Assert.Equal(8f, health - Enemy.health, 3);
+
+        game = Use("Fang", out health);
+        var dash = Player.GetComponent<KibaDashSkill>();
+        game.Do("key S", "wait 1.5");
+        Assert.Equal(dash.maxTimeCastAtk, dash.currentTimeCastAtk);
+        Assert.True(dash.hasAttackLastHit);
+        Assert.Equal((dash.maxTimeCastAtk + 1) * dash.atkDamage, health - Enemy.health, 3);
+    }
+
+    [Fact]
+    public void ACatchShrinksAndHoldsTheTargetAndTheFinishRestoresIt()
+    {
+        var game = Use("Puppeteer", out float health);
+        game.Do("key D", "wait 0.6");
+        Assert.Equal(0.1f, Enemy.transform.localScale.x, 3);
+        Assert.Equal(RigidbodyType2D.Static, Enemy.rig2d.bodyType);
+        Assert.Equal(PlayerController.type_state.STUN, Enemy.currentState);
+        game.Do("wait 2");
+        Assert.Equal(1f, Enemy.transform.localScale.x, 3);
+        Assert.Equal(RigidbodyType2D.Dynamic, Enemy.rig2d.bodyType);
+        Assert.True(Enemy.health < health);
+    }
+
+    [Fact]
+    public void DefendEnemyHalvesAGuardedBlowAndSlowedSkillsRestoreTime()
+    {
+        var game = Pick(0, System.Array.IndexOf(Roster.Names, "Bulwark"), true);
+        var guard = (DefendEnemy)Enemy;
+        guard.percentUseSpecial = 1f;
+        float health = guard.health;
+        guard.SendMessage("GetDamage", 30f);
+        Assert.Equal(15f, health - guard.health, 3);
+
+        game = Use("Storm", out health);
+        game.Do("key F", "wait 0.3");
+        Assert.Equal(0.25f, Time.timeScale);
+        game.Do("wait 2");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Enemy.health < health);
+
+        game = Use("Titan", out health);
+        game.Do("key F", "wait 0.8");
+        Assert.Equal(0.5f, Time.timeScale);
+        game.Do("wait 1.5");
+        Assert.Equal(1f, Time.timeScale);
+    }
+}
