@@ -285,7 +285,7 @@ public static partial class Roster
         var go = Fighter("Blob", new[] { 0.8f, 1.5f, 2f },
             Curve<BuuFastMoveAtk>(Use("Skill1", 0.8f, (0.05f, "EnableFastMove", null)), "isMoving", (0.7f, 0f)),
             Use("Skill2", 0.6f, (0.2f, "SumonDumbObject", 0), (0.3f, "SumonDumbObject", 1)),
-            Use("Skill3", 0.8f, (0.1f, "SumonDumbObject", 6), (0.2f, "SumonDumbObject", 2), (0.3f, "SumonDumbObject", 3), (0.4f, "SumonDumbObject", 4), (0.5f, "SumonDumbObject", 5)));
+            Use("Skill3", 0.8f, (0.1f, "SumonDumbObject", 6), (0.45f, "SumonDumbObject", 2), (0.5f, "SumonDumbObject", 3), (0.55f, "SumonDumbObject", 4), (0.6f, "SumonDumbObject", 5)));
         var part = Prefab("BodyPart");
         Renderer(part, "BodyPart");
         Add<BuuBodyPart>(part, b => { b.damage = 5f; b.timeBeforeExplosion = 0.5f; b.speed = 2f; b.deltaYPosition = 0.1f; });
@@ -303,7 +303,7 @@ public static partial class Roster
         var shield = Prefab("Shield");
         Box(shield, 0.5f, 0.5f, true);
         Add<SkillObjectDontDestroy>(shield, s => { s.damage = 3f; s.typeExplosion = 1; });
-        Add<AutoDestroyObject>(shield, a => a.timeAlive = 1f);
+        Add<AutoDestroyObject>(shield, a => a.timeAlive = 0.3f);
         Helper(go, part, leg, acid, burst, Blast<MiniSkillObject>("MiniBlast", 2.5f, 4), Blast<SkillObject>("Blast", 2.5f, 5), shield);
         Add<BuuFastMoveAtk>(go, b => { b.fastMoveSpeed = 2.5f; b.rayLength = 0.35f; b.atkDamage = 10f; b.rayOrigion = Point(go, "RayOrigin", 0.1f, 0f); b.timeBefore = 0.3f; });
         return go;

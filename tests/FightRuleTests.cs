@@ -6,15 +6,7 @@ public class FightRuleTests
     static PlayerController Player { get { return PlayerSpawner.instance.playerController; } }
     static PlayerController Enemy { get { return PlayerSpawner.instance.enemyController; } }
 
-    static Game Training()
-    {
-        var menu = new Game();
-        PlayerPrefs.SetInt("IsTraining", 1);
-        PlayerPrefs.Save();
-        var game = new Game(1, menu.prefs);
-        game.Do("wait 2");
-        return game;
-    }
+    static Game Training() { return Game.Fight(training: true); }
 
     [Fact]
     public void ComboWrapsAfterTheLastAttackAndRestartsAfterTheComboTime()

@@ -7,16 +7,7 @@ public class FightTests
     static PlayerController Player { get { return PlayerSpawner.instance.playerController; } }
     static PlayerController Enemy { get { return PlayerSpawner.instance.enemyController; } }
 
-    /// <summary>Scene 1 after the ready text has started the fight.</summary>
-    static Game Fight(bool training = false, int scene = 1)
-    {
-        var menu = new Game();
-        PlayerPrefs.SetInt("IsTraining", training ? 1 : 0);
-        PlayerPrefs.Save();
-        var game = new Game(scene, menu.prefs);
-        game.Do("wait 2");
-        return game;
-    }
+    static Game Fight(bool training = false, int scene = 1) { return Game.Fight(0, 0, training, scene); }
 
     static string RunUntilGameOver(Game game, float seconds)
     {

@@ -30,5 +30,19 @@ public sealed class Game
         return screen.ToString().Substring(from);
     }
 
+    /// <summary>Scene 1 (or scene) with the fighters and mode saved as the menu saves them, once the ready text has
+    /// started the fight.</summary>
+    public static Game Fight(int player = 0, int enemy = 0, bool training = false, int scene = 1)
+    {
+        var menu = new Game();
+        PlayerPrefs.SetInt("playerIndex", player);
+        PlayerPrefs.SetInt("enemyIndex", enemy);
+        PlayerPrefs.SetInt("IsTraining", training ? 1 : 0);
+        PlayerPrefs.Save();
+        var game = new Game(scene, menu.prefs);
+        game.Do("wait 2");
+        return game;
+    }
+
     public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }

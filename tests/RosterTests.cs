@@ -11,17 +11,7 @@ public class RosterTests
     static PlayerController Player { get { return PlayerSpawner.instance.playerController; } }
     static PlayerController Enemy { get { return PlayerSpawner.instance.enemyController; } }
 
-    static Game Pick(int player, int enemy, bool training)
-    {
-        var menu = new Game();
-        PlayerPrefs.SetInt("playerIndex", player);
-        PlayerPrefs.SetInt("enemyIndex", enemy);
-        PlayerPrefs.SetInt("IsTraining", training ? 1 : 0);
-        PlayerPrefs.Save();
-        var game = new Game(1, menu.prefs);
-        game.Do("wait 2");
-        return game;
-    }
+    static int Index(string fighter) { return System.Array.IndexOf(Roster.Names, fighter); }
 
     [Fact]
     public void EveryFighterUsesItsThreeSkillsWithoutErrors()
@@ -30,7 +20,7 @@ public class RosterTests
         {
             // The special opponents take no keys: their AI's calls are made here.
             bool special = Roster.Prefabs()[i].GetComponent<EnemyControler>() != null;
-            var game = special ? Pick(0, i, true) : Pick(i, 0, true);
+            var game = special ? Game.Fight(0, i, true) : Game.Fight(i, 0, true);
             PlayerSpawner.instance.isTestSkillMode = true;
             var user = special ? Enemy : Player;
             var other = special ? Player : Enemy;
@@ -52,7 +42,7 @@ public class RosterTests
     /// <summary>Fighter index by name; the opponent is the still training dummy in front.</summary>
     static Game Use(string fighter, out float health)
     {
-        var game = Pick(System.Array.IndexOf(Roster.Names, fighter), 0, true);
+        var game = Game.Fight(Index(fighter), 0, true);
         PlayerSpawner.instance.isTestSkillMode = true;
         Enemy.transform.position = Player.transform.position + new Vector3(0.6f, 0, 0);
         health = Enemy.health;
@@ -94,7 +84,7 @@ public class RosterTests
     [Fact]
     public void DefendEnemyHalvesAGuardedBlowAndSlowedSkillsRestoreTime()
     {
-        var game = Pick(0, System.Array.IndexOf(Roster.Names, "Bulwark"), true);
+        var game = Game.Fight(0, Index("Bulwark"), true);
         var guard = (DefendEnemy)Enemy;
         guard.percentUseSpecial = 1f;
         float health = guard.health;
@@ -113,5 +103,35 @@ public class RosterTests
         Assert.Equal(0.5f, Time.timeScale);
         game.Do("wait 1.5");
         Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void SpecialFightersGuardTeleportAndDefendAgainstSkills()
+    {
+        var game = Game.Fight(Index("Blob"), Index("Guardian"), true);
+        ((AndroidEnemy)Enemy).percentUseSpecial = 1f;
+        PlayerSpawner.instance.isTestSkillMode = true;
+        Enemy.transform.position = Player.transform.position + new Vector3(1f, 0, 0);
+        string shown = game.Do("key F", "wait 1");
+        Assert.Contains("Guardian(Clone): Defend", shown);
+        Assert.Contains("[show] Barrier", shown);
+        Assert.Contains("[sprite] ResultText: text_defend", shown);
+
+        game = Game.Fight(Index("Blob"), Index("Phantom"), true);
+        ((TeleportEnemy)Enemy).percentTeleport = 1f;
+        PlayerSpawner.instance.isTestSkillMode = true;
+        Enemy.transform.position = Player.transform.position + new Vector3(1f, 0, 0);
+        shown = game.Do("key F", "wait 0.6");
+        Assert.Contains("Phantom(Clone): Teleport", shown);
+        Assert.Equal("Teleporting", Enemy.tag);
+        game.Do("wait 0.5");
+        Assert.Equal("Enemy", Enemy.tag);
+
+        game = Game.Fight(Index("Storm"), Index("Blob"), true);
+        Player.GetComponent<PlayerDefendDetector>().percentUseSpecial = 1f;
+        PlayerSpawner.instance.isTestSkillMode = true;
+        Enemy.transform.position = Player.transform.position + new Vector3(0.8f, 0, 0);
+        Enemy.UseSkill(3);
+        Assert.Contains("Storm(Clone): Defend", game.Do("wait 1"));
     }
 }
