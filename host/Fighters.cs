@@ -147,6 +147,7 @@ public static partial class Roster
             Anim("Skill1Loop", 0.3f, true), Use("Skill1End", 0.3f));
         var pc = go.GetComponent<PlayerController>();
         var box = Obj("JumpBox", go.transform, 0.2f, -0.1f, false);
+        box.layer = IgnoreRaycast;
         Box(box, 0.4f, 0.3f, true);
         var slam = Add<SkillBoxHelper>(box, b =>
         {
@@ -362,6 +363,7 @@ public static partial class Roster
         var phantom = go.GetComponent<TeleportEnemy>();
         phantom.percentTeleport = 0.7f; phantom.percentCounter = 0.3f;
         var detector = Obj("Detector", go.transform, 0.5f, 0f);
+        detector.layer = IgnoreRaycast;
         Box(detector, 0.8f, 0.5f, true);
         Add<DetectorScript>(detector, d => { d.enemy = phantom; d.MAX_COOLDOWN = 3f; });
         return go;

@@ -9,6 +9,8 @@ using static Build;
 public static partial class Roster
 {
     public const float StandY = Scenes.GroundTop + 0.25f;
+    // Skill objects that only hit by their own rays and boxes stay out of other rays, as on this layer in Unity.
+    static readonly int IgnoreRaycast = LayerMask.NameToLayer("Ignore Raycast");
     public static readonly string[] Names =
     {
         "Ember", "Tide", "Sage", "Storm", "Lotus", "Fox", "Fang", "Boulder", "Puppeteer", "Blossom", "Frost", "Titan", "Blob",
@@ -131,6 +133,7 @@ public static partial class Roster
     static GameObject Projectile(string name, float damage, float speed, bool light, bool explode = false, Type type = null)
     {
         var go = Prefab(name);
+        go.layer = IgnoreRaycast;
         Renderer(go, name);
         Box(go, 0.15f, 0.15f, true);
         var skill = (SkillObjectOnePiece)go.AddComponent(type ?? typeof(SkillObjectOnePiece));

@@ -1,6 +1,7 @@
 // The start program: the scenes as Unity's scene assets would hold them, built in code with the project's own
 // components and inspector values. Scene indices are the ones Application.LoadLevel uses.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static Build;
@@ -75,7 +76,7 @@ public static partial class Scenes
         Btn("FacebookButton", canvas, () => board.FaceBook());
 
         FighterChoice(select.transform);
-        var icons = Arts("fighter", FighterCount);
+        var icons = Roster.Names.Select(n => Art(n)).ToArray();
         Add<CharIcon>(Obj("CharIcon", canvas), c => { c.charSprites = icons; c.img = Add<Image>(c.gameObject); });
         var panel = Add<SelectCharacterPanel>(Obj("SelectCharacterPanel", canvas));
         panel.charsBtnTxt = new Text[FighterCount];
@@ -97,7 +98,7 @@ public static partial class Scenes
         mugen.stagesPanel = Obj("StagesPanel", panel, 0, 0, false);
         mugen.playBtn = Btn("StartButton", panel, () => chooser.Play(), false).gameObject;
 
-        chooser.icons = Arts("fighter", FighterCount);
+        chooser.icons = Roster.Names.Select(n => Art(n)).ToArray();
         chooser.stages = Arts("stage", StageCount);
         chooser.playerIcon = Add<Image>(Obj("PlayerIcon", panel));
         chooser.enemyIcon = Add<Image>(Obj("EnemyIcon", panel));
@@ -116,9 +117,10 @@ public static partial class Scenes
         var b = Add<CharButton>(go, c =>
         {
             c.indexOfChar = index;
-            c.backgroundImg = Add<Image>(Obj("Background", go.transform));
-            c.charIcon = Add<Image>(Obj("Icon", go.transform));
-            c.titleTxt = Label("Title", go.transform, stage ? "Stage " + index : "Fighter " + index);
+            string prefix = stage ? "Stage" + index : "Char" + index;
+            c.backgroundImg = Add<Image>(Obj(prefix + "Background", go.transform));
+            c.charIcon = Add<Image>(Obj(prefix + "Icon", go.transform));
+            c.titleTxt = Label(prefix + "Title", go.transform, stage ? (index == 0 ? "Random" : "Stage " + index) : Roster.Names[index]);
             c.highlightColor = Color.white;
             c.normalColor = new Color(1, 1, 1, 0.45f);
         });

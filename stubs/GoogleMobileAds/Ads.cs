@@ -29,7 +29,9 @@ namespace GoogleMobileAds.Api
     public class BannerView
     {
         public event EventHandler<EventArgs> OnAdLoaded;
+#pragma warning disable 67 // an ad here never fails to load
         public event EventHandler<EventArgs> OnAdFailedToLoad;
+#pragma warning restore 67
         bool visible;
 
         public BannerView(string adUnitId, AdSize size, AdPosition position) { }
