@@ -27,11 +27,11 @@ namespace UnityEngine
 
         public static void Print(string line) { Out.WriteLine(line); }
 
-        /// <summary>The object's name, with #n when several objects in the scene share it.</summary>
+        /// <summary>The object's name, with #n when several objects in the scene share it or it is a copy.</summary>
         internal static string Label(GameObject g)
         {
             var same = objects.Where(o => o.name == g.name && !o.IsPrefab).ToList();
-            return same.Count > 1 ? g.name + "#" + (same.IndexOf(g) + 1) : g.name;
+            return same.Count > 1 || g.name.EndsWith("(Clone)") ? g.name + "#" + (same.IndexOf(g) + 1) : g.name;
         }
 
         /// <summary>Prints a change of the picture an object shows.</summary>
