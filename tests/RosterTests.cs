@@ -113,7 +113,7 @@ public class RosterTests
         PlayerSpawner.instance.isTestSkillMode = true;
         Enemy.transform.position = Player.transform.position + new Vector3(1f, 0, 0);
         string shown = game.Do("key F", "wait 1");
-        Assert.Contains("Guardian(Clone): Defend", shown);
+        Assert.Contains("Guardian(Clone)#1: Defend", shown);
         Assert.Contains("[show] Barrier", shown);
         Assert.Contains("[sprite] ResultText: text_defend", shown);
 
@@ -122,7 +122,7 @@ public class RosterTests
         PlayerSpawner.instance.isTestSkillMode = true;
         Enemy.transform.position = Player.transform.position + new Vector3(1f, 0, 0);
         shown = game.Do("key F", "wait 0.6");
-        Assert.Contains("Phantom(Clone): Teleport", shown);
+        Assert.Contains("Phantom(Clone)#1: Teleport", shown);
         Assert.Equal("Teleporting", Enemy.tag);
         game.Do("wait 0.5");
         Assert.Equal("Enemy", Enemy.tag);
@@ -132,6 +132,6 @@ public class RosterTests
         PlayerSpawner.instance.isTestSkillMode = true;
         Enemy.transform.position = Player.transform.position + new Vector3(0.8f, 0, 0);
         Enemy.UseSkill(3);
-        Assert.Contains("Storm(Clone): Defend", game.Do("wait 1"));
+        Assert.Contains("Storm(Clone)#1: Defend", game.Do("wait 1"));
     }
 }
