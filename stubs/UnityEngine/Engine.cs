@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         public static TextWriter Out = Console.Out;
         public static bool quitRequested;
-        public static int frame;
+        internal static int frame;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();

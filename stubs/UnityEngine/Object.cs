@@ -192,8 +192,6 @@ namespace UnityEngine
         }
 
         public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }

@@ -11,13 +11,12 @@ namespace UnityEngine
     {
         [SerializeField] public bool isTrigger;
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public Rigidbody2D attachedRigidbody { get { return GetComponent<Rigidbody2D>(); } }
     }
 
     public class BoxCollider2D : Collider2D
     {
         [SerializeField] public Vector2 offset;
-        [SerializeField] public Vector2 size = Vector2.one;
+        [SerializeField] public Vector2 size = new Vector2(1, 1);
 
         /// <summary>From the position, the facing and the scale of the object.</summary>
         public override Bounds bounds
@@ -75,8 +74,6 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform { get { return collider?.transform; } }
-        public Rigidbody2D rigidbody { get { return collider?.attachedRigidbody; } }
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
@@ -84,7 +81,6 @@ namespace UnityEngine
     {
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Player", "PlayerUsingSkill", "Enemy", "Ground", "Effect" };
         public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
     }
 
     public static class Physics2D

@@ -14,7 +14,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static int frameCount { get { return Engine.frame; } }
 
         internal static void Advance()
         {
@@ -67,7 +66,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down.Contains(KeyCode.Mouse0); }
-        public static bool GetMouseButton(int button) { return button == 0 && held.Contains(KeyCode.Mouse0); }
     }
 
     public static class Screen
