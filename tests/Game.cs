@@ -43,6 +43,4 @@ public sealed class Game
         game.Do("wait 2");
         return game;
     }
-
-    public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }
