@@ -89,10 +89,11 @@ public static class Build
         return clip;
     }
 
-    /// <summary>Sets field of the component of type T to each key's value as the clip passes it.</summary>
-    public static AnimationClip Curve<T>(AnimationClip clip, string field, params (float time, float value)[] keys)
+    /// <summary>Sets field of the component of type T, on the object at path below the animated one, to each key's value
+    /// as the clip passes it.</summary>
+    public static AnimationClip Curve<T>(AnimationClip clip, string path, string field, params (float time, float value)[] keys)
     {
-        clip.SetCurve("", typeof(T), field, new AnimationCurve(keys.Select(k => new Keyframe(k.time, k.value)).ToArray()));
+        clip.SetCurve(path, typeof(T), field, new AnimationCurve(keys.Select(k => new Keyframe(k.time, k.value)).ToArray()));
         return clip;
     }
 

@@ -11,7 +11,7 @@ public static partial class Scenes
     {
         Managers();
         var game = Arena(out var canvas);
-        var spawner = Spawner(canvas, watch);
+        Spawner(canvas, watch);
         Add<CameraScript>(CameraObject(), c =>
         {
             c.minZoomDistance = 1f; c.maxZoomDistance = 1.6f; c.rangeToZoomOut = 1.6f; c.rangeToZoomIn = 0.8f;
@@ -56,6 +56,13 @@ public static partial class Scenes
         var ground = Obj("Ground", null, 0, GroundTop - 0.5f);
         ground.tag = "Ground";
         Box(ground, 12f, 1f);
+        // The arena's edges, a fighter's half width past its bounds, out of the fighters' view rays.
+        foreach (var side in new[] { -1, 1 })
+        {
+            var edge = Obj(side < 0 ? "LeftEdge" : "RightEdge", null, side * (game.maxPointX + 0.15f + 5f), 0);
+            edge.layer = LayerMask.NameToLayer("Ignore Raycast");
+            Box(edge, 10f, 100f);
+        }
         return game;
     }
 

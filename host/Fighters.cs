@@ -63,7 +63,7 @@ public static partial class Roster
     {
         var go = Fighter("Lotus", new[] { 1.2f, 0.6f, 1.5f },
             Anim("Skill1", 0.1f, false, (0.05f, "ChangeToMove", null)),
-            Curve<RockleeSongPhi>(Use("Skill2", 0.8f, (0.05f, "StartKickSkill", null), (0.6f, "FinishKickSkill", null)), "isMoving", (0.05f, 1f), (0.6f, 0f)),
+            Curve<RockleeSongPhi>(Use("Skill2", 0.8f, (0.05f, "StartKickSkill", null), (0.6f, "FinishKickSkill", null)), "", "isMoving", (0.05f, 1f), (0.6f, 0f)),
             Anim("Skill3", 0.4f, false, (0.1f, "Teleport", null), (0.3f, "CastFirstKick", null)), null, "Player",
             Use("Skill1Hit", 0.4f, (0.15f, "CastAtk1", null)),
             Anim("Skill3Hold", 0.4f, false, (0.3f, "ChangeToFinishAnimation", null)), Anim("Skill3Fall", 0.5f, true),
@@ -118,9 +118,9 @@ public static partial class Roster
     static GameObject Fang()
     {
         var go = Fighter("Fang", new[] { 0.6f, 0.6f, 1f },
-            Curve<KibaDashSkill>(Use("Skill1", 0.8f, (0f, "ResetState", null)), "isMoving", (0.05f, 1f), (0.7f, 0f)),
+            Curve<KibaDashSkill>(Use("Skill1", 0.8f, (0f, "ResetState", null)), "", "isMoving", (0.05f, 1f), (0.7f, 0f)),
             Anim("Skill2", 0.2f, false, (0.1f, "ChangeToSkillMove", null)),
-            Curve<SkillFastMoveHelper>(Anim("Skill3", 0.6f, false, (0.05f, "StartMove", null), (0.5f, "FinishFastMoveAtk", null)), "isMoving", (0.05f, 1f), (0.5f, 0f)),
+            Curve<SkillFastMoveHelper>(Anim("Skill3", 0.6f, false, (0.05f, "StartMove", null), (0.5f, "FinishFastMoveAtk", null)), "", "isMoving", (0.05f, 1f), (0.5f, 0f)),
             null, "Player", Anim("Skill2Loop", 0.4f, true), Use("Skill2End", 0.3f), Use("Skill3End", 0.3f));
         var ray = Point(go, "RayOrigin", 0.1f, 0f);
         Add<KibaDashSkill>(go, k =>
@@ -188,7 +188,7 @@ public static partial class Roster
         p3.catchTransform = Point(catcher, "CatchPoint", 0.1f, 0f);
         Add<Rigidbody2D>(catcher, r => r.bodyType = RigidbodyType2D.Kinematic);
         Animator(catcher, "Fly",
-            Curve<Pupet3>(Anim("Fly", 0.8f, false, (0.2f, "CatchEnemy", null), (0.4f, "CatchEnemy", null), (0.6f, "CatchEnemy", null), (0.8f, "ChangeToLoop", null)), "isMoving", (0f, 1f)),
+            Curve<Pupet3>(Anim("Fly", 0.8f, false, (0.2f, "CatchEnemy", null), (0.4f, "CatchEnemy", null), (0.6f, "CatchEnemy", null), (0.8f, "ChangeToLoop", null)), "", "isMoving", (0f, 1f)),
             Anim("Loop", 0.9f, false, (0f, "StunEnemy", null), (0.3f, "CastAttack", 0), (0.6f, "CastAttack", 0), (0.9f, "ChangeToFinish", null)),
             Anim("FinishAttack", 0.5f, false, (0.2f, "GenEnemy", null), (0.3f, "StartToFallDown", null), (0.5f, "Remove", null)),
             Anim("FinishNormal", 0.3f, false, (0f, "StartToFallDown", null), (0.3f, "Remove", null)));
@@ -264,11 +264,12 @@ public static partial class Roster
     {
         var go = Fighter("Titan", new[] { 0.6f, 0.8f, 2f },
             Use("Skill1", 0.8f, (0.1f, "JumpToPosition", null), (0.3f, "CastAttack", 1), (0.5f, "JumpToStartPosition", null), (0.6f, "ChangeToDynamicBody", null)),
-            Curve<HutSkill>(Use("Skill2", 0.8f, (0.6f, "Teleport", null)), "isActive", (0.05f, 1f), (0.6f, 0f)),
+            Curve<HutSkill>(Use("Skill2", 0.8f, (0.6f, "Teleport", null)), "HutPoint", "isActive", (0.05f, 1f), (0.6f, 0f)),
             Anim("Skill3", 1.2f, false, (0.2f, "SumonMiniBomb", null), (0.4f, "SumonMiniBomb", null), (0.6f, "SumonMiniBomb", null), (0.7f, "FinishSkillMultiBomb", null)),
             null, "Player", Use("Final", 0.3f));
         var bomb = Prefab("MiniBomb");
         bomb.tag = "Skill";
+        bomb.layer = IgnoreRaycast;
         Renderer(bomb, "MiniBomb");
         Box(bomb, 0.1f, 0.1f, true);
         Add<MiniBomb>(bomb, m => { m.moveSpeed = 2f; m.timeExplosion = 0.3f; m.timescale = 0.5f; m.damage = 5f; m.typeExplosion = 1; });
@@ -276,7 +277,8 @@ public static partial class Roster
         Add<GotenksSkillHelper>(go, g => { g.deltaX = 0.5f; g.deltaY = 0.4f; });
         Add<CellBarierSkill>(go, c => { c.newXPos = 0f; c.newYPos = StandY + 0.8f; c.origionalX = 0f; c.origionalY = StandY; c.deltaTime = 1f; });
         Add<PicolloMultiBomb>(go, p => { p.skillCenterTime = 1f; p.miniBomb = bomb; p.miniBombTransform = Point(go, "BombPoint", 0.2f, 0.2f); p.timescale = 0.5f; });
-        Add<HutSkill>(go, h => { h.rayLength = 0.6f; h.hutSpeed = 1.5f; });
+        // On a child ahead of the fighter, so that its ray does not start inside it.
+        Add<HutSkill>(Obj("HutPoint", go.transform, 0.2f, 0f), h => { h.rayLength = 0.6f; h.hutSpeed = 1.5f; });
         return go;
     }
 
@@ -284,7 +286,7 @@ public static partial class Roster
     static GameObject Blob()
     {
         var go = Fighter("Blob", new[] { 0.8f, 1.5f, 2f },
-            Curve<BuuFastMoveAtk>(Use("Skill1", 0.8f, (0.05f, "EnableFastMove", null)), "isMoving", (0.7f, 0f)),
+            Curve<BuuFastMoveAtk>(Use("Skill1", 0.8f, (0.05f, "EnableFastMove", null)), "", "isMoving", (0.7f, 0f)),
             Use("Skill2", 0.6f, (0.2f, "SumonDumbObject", 0), (0.3f, "SumonDumbObject", 1)),
             Use("Skill3", 0.8f, (0.1f, "SumonDumbObject", 6), (0.45f, "SumonDumbObject", 2), (0.5f, "SumonDumbObject", 3), (0.55f, "SumonDumbObject", 4), (0.6f, "SumonDumbObject", 5)));
         var part = Prefab("BodyPart");

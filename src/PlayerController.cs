@@ -724,6 +724,20 @@ public class PlayerController : AbstractCharacterControler {
         }
     }
 
+    /// <summary>
+    /// A hit sent as the GetDamage message counts as a light attack.
+    /// </summary>
+    protected override void GetDamage(float damage) {
+        GetLightAttack(damage);
+    }
+
+    protected override void Die() {
+        StopAllCoroutines();
+        currentState = type_state.STUN;
+        GetShock();
+        GameController.Instance.StartCoroutine("GameOver");
+    }
+
     public void GetStrongAttack(float damage) {
         if (health <= 0f) {
             return;

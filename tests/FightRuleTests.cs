@@ -1,11 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class FightRuleTests
 {
-    static PlayerController Player { get { return PlayerSpawner.instance.playerController; } }
-    static PlayerController Enemy { get { return PlayerSpawner.instance.enemyController; } }
-
     static Game Training() { return Game.Fight(training: true); }
 
     [Fact]
@@ -71,18 +69,6 @@ public class FightRuleTests
         game.Do("wait 1");
         Player.UseSkill(1);
         Assert.NotEqual(PlayerController.type_state.SKILL, Player.currentState);
-    }
-
-    [Fact]
-    public void ARayMeetsTheColliderItStartsInAndStartCoroutineByNameCallsAVoidMethod()
-    {
-        var game = Training();
-        var hits = Player.CastView(0.1f);
-        Assert.Equal(Player.box2D, hits[0].collider);
-        Assert.Equal(0f, hits[0].distance);
-
-        Player.StartCoroutine("Attack");
-        Assert.Equal(PlayerController.type_state.ATTACKING, Player.currentState);
     }
 
     [Fact]

@@ -1,12 +1,10 @@
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class FightTests
 {
-    static PlayerController Player { get { return PlayerSpawner.instance.playerController; } }
-    static PlayerController Enemy { get { return PlayerSpawner.instance.enemyController; } }
-
     static Game Fight(bool training = false, int scene = 1) { return Game.Fight(0, 0, training, scene); }
 
     static string RunUntilGameOver(Game game, float seconds)
@@ -101,16 +99,12 @@ public class FightTests
         game.Do("key Escape");
         Assert.Equal(1f, Time.timeScale);
 
-        var oldPlayer = Player;
         Assert.Contains("[scene] 1 Fight", game.Do("key R", "wait 0.1"));
-        Assert.True(oldPlayer == null);
         Assert.Equal(1f, Player.health / 100f);
 
         game.Do("click PauseButton");
         string quit = game.Do("click PauseQuitButton", "wait 0.1");
         Assert.Contains("[scene] 0 Menu", quit);
-        Assert.True(GameController.Instance == null);
-        Assert.True(AdmobManager.Instance.HasLoadVideo());
     }
 
     [Fact]

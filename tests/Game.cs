@@ -8,6 +8,9 @@ using Xunit;
 /// <summary>A run of the host from a scene, with the screen captured and prefs in a folder of the test's own.</summary>
 public sealed class Game
 {
+    public static PlayerController Player { get { return PlayerSpawner.instance.playerController; } }
+    public static PlayerController Enemy { get { return PlayerSpawner.instance.enemyController; } }
+
     public readonly StringWriter screen = new StringWriter();
     public readonly string prefs;
 

@@ -2,14 +2,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
+using static Game;
 
 public class RosterTests
 {
     readonly ITestOutputHelper log;
     public RosterTests(ITestOutputHelper log) { this.log = log; }
-
-    static PlayerController Player { get { return PlayerSpawner.instance.playerController; } }
-    static PlayerController Enemy { get { return PlayerSpawner.instance.enemyController; } }
 
     static int Index(string fighter) { return System.Array.IndexOf(Roster.Names, fighter); }
 
@@ -28,7 +26,7 @@ public class RosterTests
             for (int k = 1; k <= 3; k++)
             {
                 user.transform.position = new Vector3(special ? 0.6f : -0.6f, Roster.StandY, 0);
-                other.transform.position = new Vector3(special ? 0f : 0f, Roster.StandY, 0);
+                other.transform.position = new Vector3(0f, Roster.StandY, 0);
                 if (special) user.UseSkill(k);
                 game.Do(special ? "wait 0" : "key " + "SDF"[k - 1], "wait 3");
             }

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
+    public enum AnimatorUpdateMode { Normal = 0, UnscaledTime = 2 }
 
     public sealed class AnimationEvent
     {
@@ -17,6 +17,7 @@ namespace UnityEngine
         public float floatParameter;
         public string stringParameter;
         internal Type curveType;
+        internal string curvePath;
     }
 
     public struct Keyframe
@@ -50,7 +51,7 @@ namespace UnityEngine
         public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
         {
             foreach (var k in curve.keys)
-                AddEvent(new AnimationEvent { time = k.time, functionName = propertyName, floatParameter = k.value, curveType = type });
+                AddEvent(new AnimationEvent { time = k.time, functionName = propertyName, floatParameter = k.value, curveType = type, curvePath = relativePath });
         }
     }
 
@@ -62,7 +63,7 @@ namespace UnityEngine
         [SerializeField] public string defaultState;
         public AnimatorUpdateMode updateMode;
         AnimationClip current;
-        readonly Dictionary<(Component, FieldInfo), object> animatedDefaults = new Dictionary<(Component, FieldInfo), object>();
+        readonly Dictionary<(Component, FieldInfo), object> defaults = new Dictionary<(Component, FieldInfo), object>();
         float stateTime;
         bool fresh;
         int playCount;
@@ -74,8 +75,12 @@ namespace UnityEngine
             clips.Add(clip);
         }
 
+        /// <summary>Takes the values of the fields the clips animate as their defaults.</summary>
         internal void Rebind()
         {
+            foreach (var e in clips.SelectMany(c => c.events).Where(e => e.curveType != null))
+                foreach (var bound in Bind(e))
+                    if (!defaults.ContainsKey(bound)) defaults[bound] = bound.Item2.GetValue(bound.Item1);
             current = null;
             if (!string.IsNullOrEmpty(defaultState)) Play(defaultState);
         }
@@ -89,9 +94,11 @@ namespace UnityEngine
                 return;
             }
             if (clip != current) Engine.Print("[anim] " + Engine.Label(gameObject) + ": " + stateName);
-            // Leaving a state puts the fields its clip animated back to their values from before.
-            foreach (var pair in animatedDefaults) pair.Key.Item2.SetValue(pair.Key.Item1, pair.Value);
-            animatedDefaults.Clear();
+            // Leaving a state writes back the default of every field its clip animates, as Unity's Write Defaults.
+            if (current != null)
+                foreach (var e in current.events.Where(e => e.curveType != null))
+                    foreach (var bound in Bind(e))
+                        if (defaults.TryGetValue(bound, out var value)) bound.Item2.SetValue(bound.Item1, value);
             current = clip;
             stateTime = 0f;
             fresh = true;
@@ -132,15 +139,26 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>The fields a curve animates: on the object at its path below this one, in components of its type.</summary>
+        IEnumerable<(Component, FieldInfo)> Bind(AnimationEvent e)
+        {
+            Transform t = transform;
+            foreach (var part in (e.curvePath ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries))
+                if ((t = t.children.FirstOrDefault(x => x.name == part)) == null) yield break;
+            foreach (var c in t.gameObject.GetComponents<Component>())
+            {
+                var f = e.curveType.IsInstanceOfType(c) ? c.GetType().GetField(e.functionName) : null;
+                if (f != null) yield return (c, f);
+            }
+        }
+
         void Send(AnimationEvent e)
         {
             if (e.curveType != null)
             {
-                foreach (var c in gameObject.GetComponents<Component>())
+                foreach (var (c, f) in Bind(e))
                 {
-                    var f = e.curveType.IsInstanceOfType(c) ? c.GetType().GetField(e.functionName) : null;
-                    if (f == null) continue;
-                    if (!animatedDefaults.ContainsKey((c, f))) animatedDefaults[(c, f)] = f.GetValue(c);
+                    if (!defaults.ContainsKey((c, f))) defaults[(c, f)] = f.GetValue(c);
                     f.SetValue(c, f.FieldType == typeof(bool) ? (object)(e.floatParameter != 0f) : Engine.Convert(e.floatParameter, f.FieldType));
                 }
                 return;

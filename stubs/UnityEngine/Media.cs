@@ -42,7 +42,6 @@ namespace UnityEngine
     {
         [SerializeField] Sprite shown;
         public Sprite sprite { get { return shown; } set { shown = Engine.ShowSprite(gameObject, shown, value); } }
-        [SerializeField] public Color color = Color.white;
     }
 
     public class Camera : Behaviour

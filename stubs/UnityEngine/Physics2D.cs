@@ -32,7 +32,6 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         [SerializeField] RigidbodyType2D type;
-        [SerializeField] public float mass = 1f;
         [SerializeField] public float gravityScale = 1f;
         [SerializeField] public bool freezeRotation;
         public Vector2 velocity;
@@ -55,10 +54,10 @@ namespace UnityEngine
             set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         }
 
-        /// <summary>A force acts for one physics step of 1/50 s.</summary>
+        /// <summary>A force acts for one physics step of 1/50 s on a mass of 1.</summary>
         public void AddForce(Vector2 force)
         {
-            if (type == RigidbodyType2D.Dynamic) velocity += force * (0.02f / mass);
+            if (type == RigidbodyType2D.Dynamic) velocity += force * 0.02f;
         }
     }
 
@@ -66,7 +65,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public struct RaycastHit2D
@@ -74,7 +72,6 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
-        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
     public static class LayerMask
@@ -171,6 +168,39 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !mb.destroyed && mb.awoken) Engine.Invoke(mb, message, argument, true, true, out _);
         }
 
+        static void Land(Rigidbody2D body, Collider2D box, Collider2D g)
+        {
+            body.velocity = new Vector2(contacts.Contains((body, g)) ? body.velocity.x : 0f, 0f);
+            if (contacts.Add((body, g)))
+            {
+                Message(body.gameObject, "OnCollisionEnter2D", new Collision2D { collider = g });
+                Message(g.gameObject, "OnCollisionEnter2D", new Collision2D { collider = box });
+            }
+        }
+
+        /// <summary>A Dynamic body left inside a collider is pushed out the shortest way; pushed up, it stands on it.</summary>
+        static void PushOut(Rigidbody2D body, Collider2D box, List<Collider2D> grounds)
+        {
+            foreach (var g in grounds)
+            {
+                Bounds b = box.bounds, gb = g.bounds;
+                float up = gb.max.y - b.min.y, down = b.max.y - gb.min.y, right = gb.max.x - b.min.x, left = b.max.x - gb.min.x;
+                float least = Math.Min(Math.Min(up, down), Math.Min(right, left));
+                if (least <= 1e-3f) continue;
+                if (least == up)
+                {
+                    body.transform.position = body.transform.position + new Vector3(0, up, 0);
+                    if (body.velocity.y <= 0f) Land(body, box, g);
+                }
+                else if (least == down) { body.transform.position = body.transform.position - new Vector3(0, down, 0); body.velocity.y = Math.Min(body.velocity.y, 0f); }
+                else
+                {
+                    body.transform.position = body.transform.position + new Vector3(least == right ? right : -left, 0, 0);
+                    body.velocity.x = 0f;
+                }
+            }
+        }
+
         /// <summary>A Dynamic body falls and lands on the top of a ground collider; both sides hear of the contact.</summary>
         static void Move(Rigidbody2D body, List<Collider2D> grounds, float dt)
         {
@@ -197,15 +227,11 @@ namespace UnityEngine
                         bool above = b.min.x < gb.max.x && b.max.x > gb.min.x && oldBottom >= gb.max.y - 1e-3f && b.min.y <= gb.max.y + 1e-3f;
                         if (!above) continue;
                         body.transform.position = body.transform.position + new Vector3(0, gb.max.y - b.min.y, 0);
-                        body.velocity = new Vector2(contacts.Contains((body, g)) ? body.velocity.x : 0f, 0f);
-                        if (contacts.Add((body, g)))
-                        {
-                            Message(body.gameObject, "OnCollisionEnter2D", new Collision2D { collider = g });
-                            Message(g.gameObject, "OnCollisionEnter2D", new Collision2D { collider = box });
-                        }
+                        Land(body, box, g);
                         break;
                     }
                 }
+                if (box != null) PushOut(body, box, grounds);
             }
             if (box == null) return;
             foreach (var k in touching)

@@ -13,26 +13,21 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
 
         internal static void Advance()
         {
             unscaledDeltaTime = frameTime;
-            unscaledTime += frameTime;
             deltaTime = frameTime * timeScale;
             time += deltaTime;
         }
 
-        internal static void Reset() { timeScale = 1f; deltaTime = time = unscaledDeltaTime = unscaledTime = 0f; }
+        internal static void Reset() { timeScale = 1f; deltaTime = time = unscaledDeltaTime = 0f; }
     }
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        Mouse0 = 323
+        Escape = 27, Space = 32, A = 97, C = 99, D = 100, F = 102, K = 107, L = 108, O = 111, P = 112, R = 114, S = 115, T = 116,
+        V = 118, Z = 122, RightArrow = 275, LeftArrow = 276, Mouse0 = 323
     }
 
     /// <summary>Keys and the mouse as the host sets them; a change shows as down or up on the next frame only.</summary>
@@ -143,7 +138,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string persistentDataPath { get; set; } =
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "fighting-game");
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "fighting-game");
         public static int loadedLevel { get; internal set; }
 
         public static void LoadLevel(int index) { Engine.RequestScene(index); }

@@ -73,7 +73,6 @@ namespace UnityEngine.UI
     public class Toggle : Selectable
     {
         [SerializeField] bool on = true;
-        public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
         public bool isOn
         {
             get { return on; }
@@ -82,7 +81,6 @@ namespace UnityEngine.UI
                 if (value == on) return;
                 on = value;
                 if (!Engine.building) Engine.Print("[toggle] " + name + ": " + (value ? "on" : "off"));
-                onValueChanged.Invoke(value);
             }
         }
     }
@@ -90,13 +88,12 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         [SerializeField] float current;
-        public float minValue = 0f, maxValue = 1f;
         public float value
         {
             get { return current; }
             set
             {
-                float v = Mathf.Clamp(value, minValue, maxValue);
+                float v = Mathf.Clamp01(value);
                 if (v != current && !Engine.building) Engine.Print("[slider] " + name + ": " + v.ToString("0.###"));
                 current = v;
             }
