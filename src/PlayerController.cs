@@ -785,13 +785,13 @@ public class PlayerController : AbstractCharacterControler {
             return;
         }
 
-        health -= damage;
-
-        UpdateHealthBar();
-
         if (unGetDamageWhileLying) {
             return;
         }
+
+        health -= damage;
+
+        UpdateHealthBar();
 
         if (health <= 0) {
             StopAllCoroutines();

@@ -80,16 +80,26 @@ public class RosterTests
     }
 
     [Fact]
-    public void DefendEnemyHalvesAGuardedBlowAndSlowedSkillsRestoreTime()
+    public void GetDamageHurtsSpecialOpponentsAndAGuardedLethalBlowEndsTheFight()
     {
-        var game = Game.Fight(0, Index("Bulwark"), true);
+        var game = Game.Fight(0, Index("Guardian"));
+        Enemy.SendMessage("GetDamage", 10f);
+        Assert.Equal(90f, Enemy.health, 3);
+
+        game = Game.Fight(0, Index("Bulwark"));
         var guard = (DefendEnemy)Enemy;
         guard.percentUseSpecial = 1f;
-        float health = guard.health;
+        guard.percentCounter = 0f;
         guard.SendMessage("GetDamage", 30f);
-        Assert.Equal(15f, health - guard.health, 3);
+        Assert.Equal(85f, guard.health, 3);
+        guard.SendMessage("GetDamage", 200f);
+        Assert.Contains("[text] GameOverText: You Win", game.Do("wait " + (GameController.Instance.delayGameOver + 0.1f)));
+    }
 
-        game = Use("Storm", out health);
+    [Fact]
+    public void SlowedSkillsRestoreTime()
+    {
+        var game = Use("Storm", out float health);
         game.Do("key F", "wait 0.3");
         Assert.Equal(0.25f, Time.timeScale);
         game.Do("wait 2");
