@@ -277,8 +277,8 @@ public static partial class Roster
         Add<GotenksSkillHelper>(go, g => { g.deltaX = 0.5f; g.deltaY = 0.4f; });
         Add<CellBarierSkill>(go, c => { c.newXPos = 0f; c.newYPos = StandY + 0.8f; c.origionalX = 0f; c.origionalY = StandY; c.deltaTime = 1f; });
         Add<PicolloMultiBomb>(go, p => { p.skillCenterTime = 1f; p.miniBomb = bomb; p.miniBombTransform = Point(go, "BombPoint", 0.2f, 0.2f); p.timescale = 0.5f; });
-        // On a child ahead of the fighter, so that its ray does not start inside it.
-        Add<HutSkill>(Obj("HutPoint", go.transform, 0.2f, 0f), h => { h.rayLength = 0.6f; h.hutSpeed = 1.5f; });
+        // On a child ahead of the fighter; its ray, which always points right, stays clear of the fighter either way it faces.
+        Add<HutSkill>(Obj("HutPoint", go.transform, 0.5f, 0f), h => { h.rayLength = 0.3f; h.hutSpeed = 1.5f; });
         return go;
     }
 
