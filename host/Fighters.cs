@@ -206,7 +206,7 @@ public static partial class Roster
     static GameObject Blossom()
     {
         var go = Fighter("Blossom", new[] { 1.5f, 1.8f, 1.5f },
-            Use("Skill1", 0.9f, (0.1f, "Teleport", null), (0.1f, "FinishThread", null), (0.3f, "CastAttack", 1), (0.7f, "ChangeToDynamicBody", null)),
+            Use("Skill1", 0.9f, (0.1f, "Teleport", null), (0.1f, "FinishThread", null), (0.3f, "CastAttack", 1), (0.9f, "ChangeToDynamicBody", null)),
             Use("Skill2", 0.6f, (0.3f, "SumonDestroyableObject", 0)),
             Use("Skill3", 0.8f, (0.3f, "SumonDumbObject", 1)));
         var sword = Projectile("Sword", 8f, 2.5f, false, type: typeof(OrochimaruSword));
@@ -275,7 +275,7 @@ public static partial class Roster
         Add<MiniBomb>(bomb, m => { m.moveSpeed = 2f; m.timeExplosion = 0.3f; m.timescale = 0.5f; m.damage = 5f; m.typeExplosion = 1; });
         Animator(bomb, "Fly", Anim("Fly", 0.3f, true), Anim("Idle", 0.3f, true), Anim("Explosion", 0.3f, false, (0.3f, "Remove", null)));
         Add<GotenksSkillHelper>(go, g => { g.deltaX = 0.5f; g.deltaY = 0.4f; });
-        Add<CellBarierSkill>(go, c => { c.newXPos = 0f; c.newYPos = StandY + 0.8f; c.origionalX = 0f; c.origionalY = StandY; c.deltaTime = 1f; });
+        Add<CellBarierSkill>(go, c => { c.newXPos = 0f; c.newYPos = StandY + 0.8f; c.origionalX = 0f; c.origionalY = StandY; c.deltaTime = 0.3f; });
         Add<PicolloMultiBomb>(go, p => { p.skillCenterTime = 1f; p.miniBomb = bomb; p.miniBombTransform = Point(go, "BombPoint", 0.2f, 0.2f); p.timescale = 0.5f; });
         // On a child ahead of the fighter; its ray, which always points right, stays clear of the fighter either way it faces.
         Add<HutSkill>(Obj("HutPoint", go.transform, 0.5f, 0f), h => { h.rayLength = 0.3f; h.hutSpeed = 1.5f; });

@@ -128,7 +128,8 @@ public class FightTests
     [Fact]
     public void WatchModeFightsByTheAiUntilOneWins()
     {
-        var game = Fight(scene: 3);
+        // Frost's mirror leaves it inside the ground, and the fight goes on only once it stands on it again.
+        var game = Game.Fight(0, System.Array.IndexOf(Roster.Names, "Frost"), scene: 3);
         Assert.True(Player.aiController.enabled);
         Assert.True(Enemy.aiController.enabled);
         Assert.Equal(3f, Player.skillStatus[0].MAX_COOLDOWN);
