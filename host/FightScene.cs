@@ -66,7 +66,7 @@ public static partial class Scenes
         return game;
     }
 
-    static PlayerSpawner Spawner(Transform canvas, bool watch)
+    static void Spawner(Transform canvas, bool watch)
     {
         var spawner = Add<PlayerSpawner>(Obj("PlayerSpawner"), p =>
         {
@@ -78,7 +78,6 @@ public static partial class Scenes
         });
         spawner.refreshPositionBtn = Btn("RefreshButton", canvas, () => spawner.RefreshBtnClick()).gameObject;
         spawner.helpBtn = Btn("HelpButton", canvas, () => GameController.Instance.ShowHelpPanel()).gameObject;
-        return spawner;
     }
 
     static GameObject CameraObject()

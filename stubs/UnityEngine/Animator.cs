@@ -157,10 +157,7 @@ namespace UnityEngine
             if (e.curveType != null)
             {
                 foreach (var (c, f) in Bind(e))
-                {
-                    if (!defaults.ContainsKey((c, f))) defaults[(c, f)] = f.GetValue(c);
                     f.SetValue(c, f.FieldType == typeof(bool) ? (object)(e.floatParameter != 0f) : Engine.Convert(e.floatParameter, f.FieldType));
-                }
                 return;
             }
             bool received = false;

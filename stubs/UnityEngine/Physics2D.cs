@@ -192,7 +192,11 @@ namespace UnityEngine
                     body.transform.position = body.transform.position + new Vector3(0, up, 0);
                     if (body.velocity.y <= 0f) Land(body, box, g);
                 }
-                else if (least == down) { body.transform.position = body.transform.position - new Vector3(0, down, 0); body.velocity.y = Math.Min(body.velocity.y, 0f); }
+                else if (least == down)
+                {
+                    body.transform.position = body.transform.position - new Vector3(0, down, 0);
+                    body.velocity.y = Math.Min(body.velocity.y, 0f);
+                }
                 else
                 {
                     body.transform.position = body.transform.position + new Vector3(least == right ? right : -left, 0, 0);
