@@ -32,7 +32,6 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         [SerializeField] RigidbodyType2D type;
-        [SerializeField] public float gravityScale = 1f;
         [SerializeField] public bool freezeRotation;
         public Vector2 velocity;
 
@@ -92,12 +91,7 @@ namespace UnityEngine
         internal static void EndContacts(Rigidbody2D body)
         {
             foreach (var k in contacts.Where(k => k.Item1 == (object)body).ToList())
-            {
-                contacts.Remove(k);
-                var box = body.GetComponents<Collider2D>().FirstOrDefault(c => !c.isTrigger);
-                Message(body.gameObject, "OnCollisionExit2D", new Collision2D { collider = k.Item2 });
-                if (k.Item2 && box != null) Message(k.Item2.gameObject, "OnCollisionExit2D", new Collision2D { collider = box });
-            }
+                Leave(body, body.GetComponents<Collider2D>().FirstOrDefault(c => !c.isTrigger), k.Item2);
         }
 
         static bool Overlap(Bounds a, Bounds b)
@@ -178,6 +172,13 @@ namespace UnityEngine
             }
         }
 
+        static void Leave(Rigidbody2D body, Collider2D box, Collider2D g)
+        {
+            contacts.Remove((body, g));
+            Message(body.gameObject, "OnCollisionExit2D", new Collision2D { collider = g });
+            if (g && box != null) Message(g.gameObject, "OnCollisionExit2D", new Collision2D { collider = box });
+        }
+
         /// <summary>A Dynamic body left inside a collider is pushed out the shortest way; pushed up, it stands on it.</summary>
         static void PushOut(Rigidbody2D body, Collider2D box, List<Collider2D> grounds)
         {
@@ -219,7 +220,7 @@ namespace UnityEngine
                     float slow = friction * gravity * dt;
                     body.velocity.x = Math.Abs(body.velocity.x) <= slow ? 0f : body.velocity.x - Math.Sign(body.velocity.x) * slow;
                 }
-                else body.velocity.y -= gravity * body.gravityScale * dt;
+                else body.velocity.y -= gravity * dt;
                 float oldBottom = box != null ? box.bounds.min.y : body.transform.position.y;
                 body.transform.position = body.transform.position + (Vector3)(body.velocity * dt);
                 if (box != null && body.velocity.y <= 0f)
@@ -242,10 +243,7 @@ namespace UnityEngine
             {
                 Bounds b = box.bounds, gb = k.Item2.bounds;
                 bool still = k.Item2 && b.min.x < gb.max.x && b.max.x > gb.min.x && Math.Abs(b.min.y - gb.max.y) < 2e-3f;
-                if (still) continue;
-                contacts.Remove(k);
-                Message(body.gameObject, "OnCollisionExit2D", new Collision2D { collider = k.Item2 });
-                if (k.Item2) Message(k.Item2.gameObject, "OnCollisionExit2D", new Collision2D { collider = box });
+                if (!still) Leave(body, box, k.Item2);
             }
         }
     }
