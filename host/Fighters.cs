@@ -226,7 +226,7 @@ public static partial class Roster
         Add<SakuraTeleportSkill>(go, s =>
         {
             s.playerController = go.GetComponent<PlayerController>(); s.maxTeleportPoint = 1.5f; s.rayCastOrigional = Point(go, "RayOrigin", 0.1f, 0f);
-            s.deltaXBeforeEnemy = 0.3f; s.teleportPointY = StandY; s.delayToFinish = 0.5f;
+            s.deltaXBeforeEnemy = 0.3f; s.teleportPointY = StandY;
         });
         return go;
     }
