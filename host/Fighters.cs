@@ -104,7 +104,7 @@ public static partial class Roster
         var strike = Projectile("Strike", 10f, 0f, false, type: typeof(SkillObjectStrike));
         var push = strike.GetComponent<SkillObjectStrike>();
         push.rayLength = 0.4f; push.xForce = 100f; push.yForce = 80f;
-        Animator(strike, "Strike", Anim("Strike", 0.6f, false, (0.1f, "CastAttack", 1), (0.2f, "CastAttackStrike", 1), (0.3f, "PushBack", null), (0.6f, "Remove", null)));
+        Animator(strike, "Strike", Anim("Strike", 0.6f, false, (0.2f, "CastAttackStrike", 1), (0.3f, "PushBack", null), (0.6f, "Remove", null)));
         Helper(go, Effect("Dust"), clone, strike);
         Add<KyubiFastAtk>(go, k =>
         {

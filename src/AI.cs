@@ -166,9 +166,10 @@ public class AI : MonoBehaviour {
 			// coroutines clear the flag.
 			if(isUsingSkill) break;
 			hits = CastView();
-			if(hits.Length >1)
+			// As in SIMPLE_ATTACK, anything in view that is not the enemy falls through to turning
+			// or moving.
+			if(hits.Length >1 && IsHitPlayer(hits))
 			{
-				if(IsHitPlayer(hits))
 					if(skillWaitPlayerIdle[indexUsingSkill-1] == false)
 					{	
 						characterController.UseSkill(indexUsingSkill);
@@ -204,7 +205,8 @@ public class AI : MonoBehaviour {
 			// Once the edge is reached, this state does nothing more. The coroutine started below
 			// picks the next behaviour.
 			if(hasTouchEdgeScreen) return;
-			if(HasTouchEdgeScreen())
+			// Once safe, the coroutine is already pending, so reaching the edge starts no second one.
+			if(HasTouchEdgeScreen() && !isSafe)
 			{
 					hasTouchEdgeScreen = true;
 					if(Random.value > percentJump)

@@ -156,7 +156,10 @@ public class AdmobManager : MonoBehaviour
         if (DataScript.Instance.HasBuyRemoveAds())
             return;
 
-        // A new interstitial is built for each load because each one shows only once.
+        // A new interstitial is built for each load because each one shows only once; the old
+        // one is destroyed.
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(fullAdsId);
         interstitial.OnAdClosed += HandleOnFullAdsClose;
         // Create empty ad request

@@ -9,6 +9,7 @@ public class AndroidEnemy : EnemyControler
     public float rayLength;
     public bool canDefend;
     public float percentCounter;
+    GameObject rolledSkill;
 
     /// <summary>
     /// Defends only while alive and not on cooldown, scanning leftward for objects tagged "Skill".
@@ -23,8 +24,10 @@ public class AndroidEnemy : EnemyControler
             {
                 foreach (RaycastHit2D hit in hits)
                 {
-                    if (hit.collider.gameObject.tag == "Skill")
+                    // One roll for each skill object, however many frames it stays on the ray.
+                    if (hit.collider.gameObject.tag == "Skill" && hit.collider.gameObject != rolledSkill)
                     {
+                        rolledSkill = hit.collider.gameObject;
                         Defend();
                     }
                 }

@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Dashes right while isMoving and deals atkDamage to every collider tagged Enemy on the forward
-/// ray.
+/// Dashes right while isMoving and deals atkDamage to the first collider tagged Enemy on the
+/// forward ray.
 /// </summary>
 public class BuuFastMoveAtk : MonoBehaviour {
 
@@ -38,10 +38,10 @@ public class BuuFastMoveAtk : MonoBehaviour {
 				foreach (RaycastHit2D hit in hits)
 				{
 					//Neu nhu la he thong Enemy thu se dc Tru mau
-					if (hit.collider.tag == "Enemy")
+					// Only the forward dash hits: the first hit turns it back, so one dash
+					// hits once.
+					if (hit.collider.tag == "Enemy" && movingSpeed > 0f)
 					{
-						// A hit sends GetDamage every frame while the enemy stays on the ray,
-						// since isMoving is never cleared here.
 						hit.collider.gameObject.SendMessage("GetDamage",atkDamage);
 						EffectHelper.instance.GenExplosionEffect(5,false);
 						SoundManager.Instance.HitSound();

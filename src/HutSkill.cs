@@ -16,11 +16,12 @@ public class HutSkill : MonoBehaviour {
 			hits = Physics2D.RaycastAll (transform.position, Vector2.right, rayLength);
 			if (hits.Length > 0) {
 				foreach (RaycastHit2D hit in hits) {
-					// Every collider on the ray must carry a PlayerController, or this throws.
-					if (hit.collider.GetComponent<PlayerController> ().currentTypeObject == PlayerController.type_object.ENEMY) {
+					// Colliders without a PlayerController, such as skill objects, are passed over.
+					if (hit.collider.GetComponent<PlayerController> () != null && hit.collider.GetComponent<PlayerController> ().currentTypeObject == PlayerController.type_object.ENEMY) {
 						hit.collider.GetComponent<Animator> ().Play ("Damaged");
-						// Scaled by deltaTime, so hutSpeed is units per second.
-						hit.collider.transform.Translate (new Vector2 (hutSpeed * Time.deltaTime, 0));
+						// Scaled by deltaTime, so hutSpeed is units per second. World space, so the
+						// enemy goes right whichever way it faces.
+						hit.collider.transform.Translate (new Vector2 (hutSpeed * Time.deltaTime, 0), Space.World);
 					}
 				}
 			}

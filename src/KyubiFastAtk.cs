@@ -28,10 +28,11 @@ public class KyubiFastAtk : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         if (isMoving) {
-            // A stun cancels the dash without playing the attack animation, and currentTimeMoving
-            // is left as is.
+            // A stun cancels the dash without playing the attack animation, and the next dash
+            // starts its time from zero.
             if (characterController.IsStun ()) {
                 isMoving = false;
+                currentTimeMoving = 0;
                 return;
             }
             currentTimeMoving += Time.deltaTime;

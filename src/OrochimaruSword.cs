@@ -57,8 +57,9 @@ public class OrochimaruSword : SkillObjectOnePiece {
     }
 
     private void OnTriggerEnter2D (Collider2D other) {
-        // Assumes anything IsEnemy accepts has a PlayerController.
-        if (IsEnemy (other)) {
+        // Assumes anything IsEnemy accepts has a PlayerController. Only the first enemy, while
+        // the sword still moves, is struck.
+        if (IsEnemy (other) && isMoving) {
             // Stopping first keeps the sword from travelling past the target while the attack
             // animation plays.
             isMoving = false;

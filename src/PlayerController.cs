@@ -163,7 +163,7 @@ public class PlayerController : AbstractCharacterControler {
 
         if (Input.GetKeyDown(KeyCode.RightArrow)) {
             ChangeToMoveRight();
-        } else if (Input.GetKey(KeyCode.LeftArrow)) {
+        } else if (Input.GetKeyDown(KeyCode.LeftArrow)) {
             ChangeToMoveLeft();
         }
 

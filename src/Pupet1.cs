@@ -20,6 +20,8 @@ public class Pupet1 : SkillObjectOnePiece
 
 	public float deltaXToFinishPlayer;
 
+	private bool hasFinishPlayer;
+
 	private void Start()
 	{
 		animator = GetComponent<Animator>();
@@ -47,9 +49,10 @@ public class Pupet1 : SkillObjectOnePiece
 				ChangeToAttack();
 			}
 			// With maxMoveLength 10 and deltaXToFinishPlayer 2, the owner is told to go back to
-			// idle 2 units before the puppet reaches its start, and the puppet is removed at 0.
-			if (currentMoveLength <= deltaXToFinishPlayer && moveSpeedX < 0f)
+			// idle 2 units before the puppet reaches its start, once, and the puppet is removed at 0.
+			if (currentMoveLength <= deltaXToFinishPlayer && moveSpeedX < 0f && !hasFinishPlayer)
 			{
+				hasFinishPlayer = true;
 				PlayerFinish();
 			}
 			if (currentMoveLength <= 0f && moveSpeedX < 0f)

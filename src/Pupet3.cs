@@ -38,7 +38,8 @@ public class Pupet3 : SkillObjectOnePiece
 		{
 			base.transform.Translate(new Vector2(moveSpeedX * Time.deltaTime, moveSpeedY * Time.deltaTime));
 		}
-		if (Input.GetKeyDown(KeyCode.T))
+		// Test key, only in test skill mode.
+		if (PlayerSpawner.instance.isTestSkillMode && Input.GetKeyDown(KeyCode.T))
 		{
 			CatchEnemy();
 		}

@@ -31,6 +31,7 @@ public class RockleeFastAtkSkill : MonoBehaviour {
             // A stun cancels the dash with no attack animation.
             if (characterController.IsStun ()) {
                 isMoving = false;
+                currentTimeMoving = 0;
                 return;
             }
             currentTimeMoving += Time.deltaTime;

@@ -37,10 +37,11 @@ public class RockleeLienHoa : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        if (Input.GetKeyDown (KeyCode.T)) {
+        // Test keys for the finisher's steps: only in test skill mode, once a kick has connected.
+        if (PlayerSpawner.instance.isTestSkillMode && enemy != null && Input.GetKeyDown (KeyCode.T)) {
             ChangeToFinishAnimation ();
         }
-        if (Input.GetKeyDown (KeyCode.P)) {
+        if (PlayerSpawner.instance.isTestSkillMode && enemy != null && Input.GetKeyDown (KeyCode.P)) {
             GenGroundEffect ();
         }
         if (isFallingDown) {

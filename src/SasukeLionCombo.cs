@@ -102,6 +102,8 @@ public class SasukeLionCombo : MonoBehaviour {
 
 	public void CastStrongSKillAtk(int isStrong)
 	{
+		// As in CastToGetTeleportPoint, a target from an earlier use is not hit again.
+		enemy = null;
 		RaycastHit2D[] results = Physics2D.RaycastAll(rayCastOrigional.position, playerController.GetIntDirection() == 1 ? Vector2.right : Vector2.left, kickLength);
 		foreach(RaycastHit2D result in results)
 		{

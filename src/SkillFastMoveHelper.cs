@@ -34,9 +34,9 @@ public class SkillFastMoveHelper : MonoBehaviour {
             {
                 foreach (RaycastHit2D hit in hits)
                 {
-                    // Every collider the ray touches must carry a PlayerController. The effect and
-                    // sound repeat on every frame the ray overlaps a target.
-                    if (hit.collider.gameObject.GetComponent<PlayerController>().currentTypeObject != playerControler.currentTypeObject)
+                    // Colliders without a PlayerController are passed over. The effect and sound
+                    // repeat on every frame the ray overlaps a target.
+                    if (hit.collider.gameObject.GetComponent<PlayerController>() != null && hit.collider.gameObject.GetComponent<PlayerController>().currentTypeObject != playerControler.currentTypeObject)
                     {
                         PlayerController playerControllerHitted = hit.collider.gameObject.GetComponent<PlayerController>();
                         SpecialEffectsHelper.Instance.GenRandomSkillEffect(hit.collider.gameObject);

@@ -6,7 +6,7 @@ public class SkillObjectOnePieceUpgrade : SkillObjectOnePiece {
 	
 	// Update is called once per frame
 	void Update () {
-		Debug.DrawRay (rayOrighinal.position, IsFaceRight () ? Vector2.right : Vector2.left * rayLength,Color.red);
+		Debug.DrawRay (rayOrighinal.position, (IsFaceRight () ? Vector2.right : Vector2.left) * rayLength,Color.red);
 
 		transform.Translate (new Vector2 (moveSpeedX * Time.deltaTime, moveSpeedY * Time.deltaTime));
 

@@ -34,7 +34,9 @@ public class SkillObjectOnepieceOneHit : SkillObjectOnePiece {
             {
                 playerController.GetStrongAttack(damage);
             }
-            Destroy(gameObject);
+            // An exploding one stays for its Explosion clip, which removes it.
+            if (!hasExplosionState)
+                Destroy(gameObject);
 
 
         }

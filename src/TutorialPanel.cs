@@ -33,8 +33,9 @@ public class TutorialPanel : MonoBehaviour {
             {
                 AdmobManager.Instance.ShowBanner();
                 Application.LoadLevel(0);
+                return;
             }
-            // Hides the banner every frame while this panel runs, including the frame Escape is
+            // Hides the banner every frame while this panel runs, but not on the frame Escape is
             // pressed.
             AdmobManager.Instance.HideBanner();
         

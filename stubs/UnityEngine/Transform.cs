@@ -74,5 +74,12 @@ namespace UnityEngine
         /// <summary>Moves in local space: a fighter turned 180 degrees about y moves the other way.</summary>
         public void Translate(Vector3 translation) { position = position + rotation * translation; }
         public void Translate(Vector2 translation) { Translate((Vector3)translation); }
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            if (relativeTo == Space.World) position = position + translation;
+            else Translate(translation);
+        }
     }
+
+    public enum Space { World = 0, Self = 1 }
 }
