@@ -33,6 +33,11 @@ public class FightRuleTests
         Enemy.GetLightAttack(10f);
         Enemy.GetStrongAttack(10f);
         Assert.Equal(100f, Enemy.health);
+        Enemy.isDefend = false;
+        Enemy.unGetDamageWhileLying = true;
+        Enemy.GetStrongAttack(10f, 50f, 50f);
+        Assert.Equal(100f, Enemy.health);
+        Enemy.unGetDamageWhileLying = false;
 
         Enemy.isDefend = false;
         Enemy.unShockable = true;
@@ -69,6 +74,23 @@ public class FightRuleTests
         game.Do("wait 1");
         Player.UseSkill(1);
         Assert.NotEqual(PlayerController.type_state.SKILL, Player.currentState);
+    }
+
+    [Fact]
+    public void AiWaitingForItsSkillTurnsToAnEnemyBehindPastOtherThingsInView()
+    {
+        var game = new Game(1);
+        game.Do("wait 2");
+        var ai = Enemy.aiController;
+        ai.StopAllCoroutines();
+        ai.current_behaviour = AI.type_behaviour.SKILL_ATTACK;
+        ai.indexUsingSkill = 1;
+        ai.viewLength = 1f;
+        Enemy.ChangeDirection("left");
+        Crate(Enemy.transform.position - new Vector3(0.5f, 0, 0));
+        Player.transform.position = Enemy.transform.position + new Vector3(1f, 0, 0);
+        game.Do("wait 0.02");
+        Assert.Equal(AI.type_behaviour.IDLE, ai.current_behaviour);
     }
 
     [Fact]

@@ -38,6 +38,13 @@ public class FightTests
         game.Do("release Right", "hold Left", "wait 0.3", "release Left");
         Assert.Equal(-1, Player.GetIntDirection());
         Assert.True(Player.transform.position.x < GameController.Instance.maxPointX);
+        // A direction key acts when pressed, as the on-screen buttons do: held through an attack, neither walks on.
+        foreach (var key in new[] { "Left", "Right" })
+        {
+            game.Do("hold " + key, "wait 0.1", "key A", "wait 1");
+            Assert.Equal(PlayerController.type_state.IDLE, Player.currentState);
+            game.Do("release " + key);
+        }
 
         game.Do("key Space", "wait 0.1");
         Assert.True(Player.isJumping);

@@ -33,6 +33,17 @@ public sealed class Game
         return screen.ToString().Substring(from);
     }
 
+    /// <summary>A small trigger box with no fighter on it, such as a skill object, at a point of the scene.</summary>
+    public static GameObject Crate(Vector3 at, string tag = "Untagged")
+    {
+        var crate = new GameObject("Crate") { tag = tag };
+        var box = crate.AddComponent<BoxCollider2D>();
+        box.isTrigger = true;
+        box.size = new Vector2(0.1f, 0.1f);
+        crate.transform.position = at;
+        return crate;
+    }
+
     /// <summary>Scene 1 (or scene) with the fighters and mode saved as the menu saves them, once the ready text has
     /// started the fight.</summary>
     public static Game Fight(int player = 0, int enemy = 0, bool training = false, int scene = 1)

@@ -66,6 +66,84 @@ public class RosterTests
     }
 
     [Fact]
+    public void ADashOrAStrikeHitsOnceAndAnEarlierUseLeavesNoTrace()
+    {
+        var game = Game.Fight(Index("Blob"), Index("Guardian"), true);
+        PlayerSpawner.instance.isTestSkillMode = true;
+        Enemy.transform.position = Player.transform.position + new Vector3(0.3f, 0, 0);
+        float health = Enemy.health;
+        game.Do("key S", "wait 1.5");
+        Assert.Equal(Player.GetComponent<BuuFastMoveAtk>().atkDamage, health - Enemy.health, 3);
+
+        game = Use("Fox", out health);
+        game.Do("key F", "wait 1.5");
+        Assert.Equal(10f, health - Enemy.health, 3);
+
+        // A dash cut short by a stun leaves the next one its whole time.
+        foreach (var fighter in new[] { "Lotus", "Fox" })
+        {
+            game = Use(fighter, out health);
+            Enemy.transform.position = new Vector3(1.9f, Roster.StandY, 0);
+            Player.transform.position = new Vector3(1.5f, Roster.StandY, 0);
+            Player.ChangeDirection("left");
+            game.Do("key S", "wait 0.2");
+            Player.GetStrongAttack(5f);
+            game.Do("wait 2");
+            Player.transform.position = new Vector3(1.5f, Roster.StandY, 0);
+            Player.ChangeDirection("left");
+            game.Do("key S", "wait 1");
+            Assert.InRange(1.5f - Player.transform.position.x, 1.7f, 1.8f);
+        }
+
+        // The lion combo's target is not struck again by a later strike that meets nobody.
+        game = Use("Storm", out health);
+        game.Do("key D", "wait 4");
+        Enemy.transform.position = Player.transform.position - new Vector3(1.5f, 0, 0);
+        health = Enemy.health;
+        game.Do("key S", "wait 1.5");
+        Assert.Equal(health, Enemy.health);
+    }
+
+    [Fact]
+    public void RaysPassOverThingsWithoutAFighterAndTheShovePushesAway()
+    {
+        var game = Use("Titan", out float health);
+        Crate(Player.transform.position + new Vector3(0.55f, 0, 0));
+        float x = Enemy.transform.position.x;
+        string shown = game.Do("key D", "wait 1");
+        Assert.DoesNotContain("[error]", shown);
+        Assert.True(Enemy.transform.position.x > x);
+
+        game = Use("Fang", out health);
+        Crate(Player.transform.position + new Vector3(0.3f, 0, 0));
+        Assert.DoesNotContain("[error]", game.Do("key F", "wait 1"));
+    }
+
+    [Fact]
+    public void FinisherTestKeysDoNothingInAMatch()
+    {
+        var game = Use("Lotus", out float health);
+        PlayerSpawner.instance.isTestSkillMode = false;
+        Assert.DoesNotContain("[error]", game.Do("key T", "key P", "wait 0.5"));
+        Assert.Equal(health, Enemy.health);
+    }
+
+    [Fact]
+    public void APuppetSendsItsFighterBackToIdleOnce()
+    {
+        var game = Use("Puppeteer", out float health);
+        Enemy.transform.position = Player.transform.position - new Vector3(1f, 0, 0);
+        var striker = Player.GetComponent<SkillHelper>().objects[0].GetComponent<Pupet1>();
+        striker.deltaXToFinishPlayer = 1f;
+        try
+        {
+            game.Do("key S", "wait 1.45", "hold Right", "wait 0.6");
+            Assert.Equal(PlayerController.type_state.MOVING, Player.currentState);
+        }
+        finally { striker.deltaXToFinishPlayer = 0.2f; }
+    }
+
+    [Fact]
     public void ACatchShrinksAndHoldsTheTargetAndTheFinishRestoresIt()
     {
         var game = Use("Puppeteer", out float health);
@@ -124,6 +202,15 @@ public class RosterTests
         Assert.Contains("Guardian(Clone)#1: Defend", shown);
         Assert.Contains("[show] Barrier", shown);
         Assert.Contains("[sprite] ResultText: text_defend", shown);
+
+        // One roll for each skill object, however long it stays on the guard's ray.
+        game = Game.Fight(Index("Blob"), Index("Guardian"), true);
+        var guardian = (AndroidEnemy)Enemy;
+        guardian.percentUseSpecial = 0f;
+        Crate(guardian.transform.position - new Vector3(0.5f, 0, 0), "Skill");
+        game.Do("wait 0.1");
+        guardian.percentUseSpecial = 1f;
+        Assert.DoesNotContain(": Defend", game.Do("wait 0.5"));
 
         game = Game.Fight(Index("Blob"), Index("Phantom"), true);
         ((TeleportEnemy)Enemy).percentTeleport = 1f;
