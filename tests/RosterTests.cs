@@ -113,6 +113,11 @@ public class RosterTests
         string shown = game.Do("key D", "wait 1");
         Assert.DoesNotContain("[error]", shown);
         Assert.True(Enemy.transform.position.x > x);
+        // An opponent shoved in the middle of its skill still finishes it.
+        Enemy.transform.position = Player.transform.position + new Vector3(0.6f, 0, 0);
+        Enemy.UseSkill(1);
+        game.Do("key D", "wait 3");
+        Assert.Equal(PlayerController.type_state.IDLE, Enemy.currentState);
 
         game = Use("Fang", out health);
         Crate(Player.transform.position + new Vector3(0.3f, 0, 0));
