@@ -170,18 +170,18 @@ public class AI : MonoBehaviour {
 			// or moving.
 			if(hits.Length >1 && IsHitPlayer(hits))
 			{
-					if(skillWaitPlayerIdle[indexUsingSkill-1] == false)
-					{	
-						characterController.UseSkill(indexUsingSkill);
-					}
-					else if(enemy.IsMoving() || enemy.isJumping || enemy.unGetDamageWhileLying)
-					{
-						characterController.Charge();
-					}
-					else
-					{
-						characterController.UseSkill(indexUsingSkill);
-					}
+				if(skillWaitPlayerIdle[indexUsingSkill-1] == false)
+				{	
+					characterController.UseSkill(indexUsingSkill);
+				}
+				else if(enemy.IsMoving() || enemy.isJumping || enemy.unGetDamageWhileLying)
+				{
+					characterController.Charge();
+				}
+				else
+				{
+					characterController.UseSkill(indexUsingSkill);
+				}
 			}
 			else if( !isUsingSkill)
 			{

@@ -18,7 +18,8 @@ public class HutSkill : MonoBehaviour {
 				foreach (RaycastHit2D hit in hits) {
 					// Colliders without a PlayerController, such as skill objects, are passed over.
 					if (hit.collider.GetComponent<PlayerController> () != null && hit.collider.GetComponent<PlayerController> ().currentTypeObject == PlayerController.type_object.ENEMY) {
-						// A fighter in the middle of a skill keeps its clip, so the skill's end events still run.
+						// A fighter in the middle of a skill keeps its clip, so the skill's end
+						// events still run.
 						if (!hit.collider.GetComponent<PlayerController> ().IsUsingSkill ())
 							hit.collider.GetComponent<Animator> ().Play ("Damaged");
 						// Scaled by deltaTime, so hutSpeed is units per second. World space, so the

@@ -33,13 +33,12 @@ public class FightRuleTests
         Enemy.GetLightAttack(10f);
         Enemy.GetStrongAttack(10f);
         Assert.Equal(100f, Enemy.health);
+
         Enemy.isDefend = false;
         Enemy.unGetDamageWhileLying = true;
         Enemy.GetStrongAttack(10f, 50f, 50f);
         Assert.Equal(100f, Enemy.health);
         Enemy.unGetDamageWhileLying = false;
-
-        Enemy.isDefend = false;
         Enemy.unShockable = true;
         Enemy.GetStrongAttack(10f);
         Assert.NotEqual(PlayerController.type_state.STUN, Enemy.currentState);

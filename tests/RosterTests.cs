@@ -107,7 +107,7 @@ public class RosterTests
     [Fact]
     public void RaysPassOverThingsWithoutAFighterAndTheShovePushesAway()
     {
-        var game = Use("Titan", out float health);
+        var game = Use("Titan", out _);
         Crate(Player.transform.position + new Vector3(0.55f, 0, 0));
         float x = Enemy.transform.position.x;
         string shown = game.Do("key D", "wait 1");
@@ -119,7 +119,7 @@ public class RosterTests
         game.Do("key D", "wait 3");
         Assert.Equal(PlayerController.type_state.IDLE, Enemy.currentState);
 
-        game = Use("Fang", out health);
+        game = Use("Fang", out _);
         Crate(Player.transform.position + new Vector3(0.3f, 0, 0));
         Assert.DoesNotContain("[error]", game.Do("key F", "wait 1"));
     }
@@ -136,7 +136,7 @@ public class RosterTests
     [Fact]
     public void APuppetSendsItsFighterBackToIdleOnce()
     {
-        var game = Use("Puppeteer", out float health);
+        var game = Use("Puppeteer", out _);
         Enemy.transform.position = Player.transform.position - new Vector3(1f, 0, 0);
         var striker = Player.GetComponent<SkillHelper>().objects[0].GetComponent<Pupet1>();
         striker.deltaXToFinishPlayer = 1f;
