@@ -61,14 +61,14 @@ public class KibaDoubleHead : MonoBehaviour
 	{
 		if (isMoving)
 		{
-			base.transform.Translate(new Vector2(moveSpeed * Time.deltaTime, 0f));
+			transform.Translate(new Vector2(moveSpeed * Time.deltaTime, 0f));
 			if (skillhelper.CastFirstEnemy(atkLength) != null)
 			{
 				enemy = skillhelper.CastFirstEnemy(atkLength);
 			}
 			// Once found, the target is kept even after the ray stops seeing it; only
 			// ChangeToSkillMove clears it.
-			if ((bool)enemy)
+			if (enemy)
 			{
 				// One light hit per frame, so maxTimeCastAtk counts frames, not seconds: with 5,
 				// five frames of slow light hits come before the speed returns to fast.

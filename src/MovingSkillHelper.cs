@@ -38,7 +38,7 @@ public class MovingSkillHelper : MonoBehaviour
 		// Dividing by timeScaleSlow cancels the slowed deltaTime. With 0.25, a scaled step of
 		// 0.004 becomes 0.016, so the user moves at full speed while the rest of the game is
 		// slowed. timeScaleSlow must not be zero.
-		base.transform.Translate(new Vector2(moveSpeed * Time.deltaTime / timeScaleSlow, 0f));
+		transform.Translate(new Vector2(moveSpeed * Time.deltaTime / timeScaleSlow, 0f));
 		// Counts roughly unscaled seconds, so maxTimeRunning is in real time.
 		currentTimeRunning += Time.deltaTime / timeScaleSlow;
 		if (currentTimeRunning >= maxTimeRunning || playerController.HasTouchEdgeScreen())
@@ -48,17 +48,15 @@ public class MovingSkillHelper : MonoBehaviour
 			return;
 		}
 		hits = Physics2D.RaycastAll(playerController.box2D.bounds.center, (playerController.GetIntDirection() != 1) ? Vector2.left : Vector2.right, attackLength);
-		RaycastHit2D[] array = hits;
-		for (int i = 0; i < array.Length; i++)
+		foreach (RaycastHit2D hit in hits)
 		{
-			RaycastHit2D raycastHit2D = array[i];
-			PlayerController component = raycastHit2D.collider.gameObject.GetComponent<PlayerController>();
-			if (component == null)
+			PlayerController target = hit.collider.gameObject.GetComponent<PlayerController>();
+			if (target == null)
 			{
 				continue;
 			}
 			// Same-type controllers, including the caster's own collider, are skipped.
-			if (component.currentTypeObject != playerController.currentTypeObject)
+			if (target.currentTypeObject != playerController.currentTypeObject)
 			{
 				playerController.animator.Play(finishState);
 				playerController.ChangeToNormalLayer();
@@ -87,34 +85,32 @@ public class MovingSkillHelper : MonoBehaviour
 	public void CastSkillAttack(int type)
 	{
 		hits = playerController.CastView(attackLength);
-		RaycastHit2D[] array = hits;
-		for (int i = 0; i < array.Length; i++)
+		foreach (RaycastHit2D hit in hits)
 		{
-			RaycastHit2D raycastHit2D = array[i];
-			PlayerController component = raycastHit2D.collider.gameObject.GetComponent<PlayerController>();
-			if (component == null)
+			PlayerController target = hit.collider.gameObject.GetComponent<PlayerController>();
+			if (target == null)
 			{
 				continue;
 			}
-			if (component.currentTypeObject != playerController.currentTypeObject)
+			if (target.currentTypeObject != playerController.currentTypeObject)
 			{
-				SpecialEffectsHelper.Instance.GenRandomSkillEffect(component.gameObject);
+				SpecialEffectsHelper.Instance.GenRandomSkillEffect(target.gameObject);
 				// The target is turned to face the attacker.
 				if (playerController.GetIntDirection() == 1)
 				{
-					component.ChangeDirection("left");
+					target.ChangeDirection("left");
 				}
 				else
 				{
-					component.ChangeDirection("right");
+					target.ChangeDirection("right");
 				}
 				if (type == 1)
 				{
-					component.GetStrongAttack(attackDamage);
+					target.GetStrongAttack(attackDamage);
 				}
 				else
 				{
-					component.GetLightAttack(attackDamage);
+					target.GetLightAttack(attackDamage);
 				}
 				break;
 			}

@@ -33,10 +33,10 @@ public class Pupet3 : SkillObjectOnePiece
 
 	private void Update()
 	{
-		UnityEngine.Debug.DrawRay(rayOrighinal.position, (IsFaceRight() ? Vector2.right : Vector2.left) * rayLength, UnityEngine.Color.green);
+		Debug.DrawRay(rayOrighinal.position, (IsFaceRight() ? Vector2.right : Vector2.left) * rayLength, Color.green);
 		if (isMoving)
 		{
-			base.transform.Translate(new Vector2(moveSpeedX * Time.deltaTime, moveSpeedY * Time.deltaTime));
+			transform.Translate(new Vector2(moveSpeedX * Time.deltaTime, moveSpeedY * Time.deltaTime));
 		}
 		// Test key, only in test skill mode.
 		if (PlayerSpawner.instance.isTestSkillMode && Input.GetKeyDown(KeyCode.T))
@@ -85,16 +85,14 @@ public class Pupet3 : SkillObjectOnePiece
 	public bool IsHitEnemy()
 	{
 		hits = Physics2D.RaycastAll(rayOrighinal.position, IsFaceRight() ? Vector2.right : Vector2.left, rayLength);
-		RaycastHit2D[] array = hits;
-		for (int i = 0; i < array.Length; i++)
+		foreach (RaycastHit2D hit in hits)
 		{
-			RaycastHit2D raycastHit2D = array[i];
-			PlayerController component = raycastHit2D.collider.gameObject.GetComponent<PlayerController>();
-			if (component == null)
+			PlayerController target = hit.collider.gameObject.GetComponent<PlayerController>();
+			if (target == null)
 			{
 				continue;
 			}
-			if (component.currentTypeObject != skillType)
+			if (target.currentTypeObject != skillType)
 			{
 				return true;
 			}
