@@ -13,26 +13,25 @@ public class EffectHelper : SkillHelper {
 	}
 
 	public void GenExplosionEffect(int i, bool isSkillOfEnemy) {
-		GameObject effect;
 		if (isSkillOfEnemy == true) {
 			// Enemy effects take the player's x but the height of transforms[1]; player effects
 			// use transforms[0]. Both arrays need at least two entries.
 			Vector2 positionEffect = new Vector2 (PlayerController.instance.transform.position.x, transforms [1].position.y);
-			effect = Instantiate (objects [i], positionEffect, transforms [1].rotation) as GameObject; 
+			Instantiate (objects [i], positionEffect, transforms [1].rotation);
 		} else {
 			Vector2 positionEffect = new Vector2 (PlayerController.instance.transform.position.x, transforms [0].position.y);
-			effect = Instantiate (objects [i], positionEffect, PlayerController.instance.transform.rotation) as GameObject; 
+			Instantiate (objects [i], positionEffect, PlayerController.instance.transform.rotation);
 		}
 	}
 
 	public void GenCoin(Vector3 position) {
 		// Coins always spawn at a fixed height of -0.7 regardless of where the drop happened.
 		Vector3 coinPos = new Vector3 (position.x, -0.7f, position.z);
-		GameObject coin = Instantiate (coinItem, coinPos, Quaternion.identity) as GameObject;
+		Instantiate (coinItem, coinPos, Quaternion.identity);
 	}
 
 	public void GenExplosionEffect(int type, Transform transformEffect) {
-		GameObject effect = Instantiate (objects [type], transformEffect.position, transformEffect.rotation) as GameObject; 
+		Instantiate (objects [type], transformEffect.position, transformEffect.rotation);
 	}
 
 }

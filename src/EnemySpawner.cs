@@ -27,7 +27,7 @@ public class EnemySpawner : MonoBehaviour {
 	public void GenEnemy(int index){
 			// The index is not range-checked, so it must be below enemies.Length or the array
 			// access throws.
-			GameObject enemy = Instantiate (enemies [index], spawnPoint.position, spawnPoint.rotation) as GameObject;
+			GameObject enemy = Instantiate (enemies [index], spawnPoint.position, spawnPoint.rotation);
 			enemyController = enemy.GetComponent<PlayerController>();
 			enemyController.aiController.enabled = true;
 			enemyController.currentTypeObject = PlayerController.type_object.ENEMY;

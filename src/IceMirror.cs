@@ -97,7 +97,7 @@ public class IceMirror : MonoBehaviour {
 		currentIndexSpawn ++;
 		if(currentIndexSpawn == spawnPoints.Length)
 			currentIndexSpawn = 0;
-		GameObject haku = Instantiate(spawnObject,spawnPoints[currentIndexSpawn].position, spawnPoints[currentIndexSpawn].rotation ) as GameObject;
+		GameObject haku = Instantiate(spawnObject,spawnPoints[currentIndexSpawn].position, spawnPoints[currentIndexSpawn].rotation );
 		SkillObjectOnePiece skillObject = haku.GetComponent<SkillObjectOnePiece>();
 		// The projectile inherits the mirror's side so it hits only the other fighter.
 		skillObject.skillType = this.GetComponent<SkillObjectOnePiece>().skillType;

@@ -21,7 +21,7 @@ public class PicolloMultiBomb : MonoBehaviour {
 	{
 		// The bomb's facing comes from miniBombTransform's rotation, which MiniBomb reads to pick
 		// its y angle.
-		GameObject emptyMinibomb = (GameObject)Instantiate(miniBomb, miniBombTransform.position, miniBombTransform.rotation);
+		Instantiate(miniBomb, miniBombTransform.position, miniBombTransform.rotation);
 
         SoundManager.Instance.SmallBlastSound();
 	}

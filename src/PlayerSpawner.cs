@@ -63,7 +63,7 @@ public class PlayerSpawner : MonoBehaviour {
 	}
 	public void GenPlayer(int index)
 	{
-		GameObject player = (GameObject)Instantiate(players[index],spawnPoint[0].position,spawnPoint[0].rotation);
+		GameObject player = Instantiate(players[index],spawnPoint[0].position,spawnPoint[0].rotation);
 		playerController =player.GetComponent<PlayerController>();
 		playerController.currentTypeObject = PlayerController.type_object.PLAYER;
 		playerController.aiController.enabled = false;
@@ -80,7 +80,7 @@ public class PlayerSpawner : MonoBehaviour {
 	}
 	public void GenPlayerWatchMode(int index)
 	{
-		GameObject player = (GameObject)Instantiate(players[index],spawnPoint[0].position,spawnPoint[0].rotation);
+		GameObject player = Instantiate(players[index],spawnPoint[0].position,spawnPoint[0].rotation);
 		playerController =player.GetComponent<PlayerController>();
 		playerController.currentTypeObject = PlayerController.type_object.PLAYER;
 		playerController.aiController.enabled = true;
@@ -97,7 +97,7 @@ public class PlayerSpawner : MonoBehaviour {
 
 	public void GenEnemy(int index)
 	{
-		GameObject enemy = (GameObject)Instantiate(players[index],spawnPoint[1].position,spawnPoint[1].rotation);
+		GameObject enemy = Instantiate(players[index],spawnPoint[1].position,spawnPoint[1].rotation);
 		enemyController =  enemy.GetComponent<PlayerController>();		
 		enemyController.currentTypeObject = PlayerController.type_object.ENEMY;
 		float fastChargeSpeed = aiInfo.enemyChargeSpeed;
@@ -112,7 +112,7 @@ public class PlayerSpawner : MonoBehaviour {
 	}
 	public void GenEnemyWatchMode(int index)
 	{
-		GameObject enemy = (GameObject)Instantiate(players[index],spawnPoint[1].position,spawnPoint[1].rotation);
+		GameObject enemy = Instantiate(players[index],spawnPoint[1].position,spawnPoint[1].rotation);
 		enemyController =  enemy.GetComponent<PlayerController>();		
 		enemyController.currentTypeObject = PlayerController.type_object.ENEMY;
 		float fastChargeSpeed = aiInfo.enemyChargeSpeed;

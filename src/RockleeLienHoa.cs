@@ -84,7 +84,7 @@ public class RockleeLienHoa : MonoBehaviour {
     }
     public void GenGroundEffect () {
 
-        GameObject enemyObject = GameObject.Instantiate (groundEffect, groundEffectTransform.position, groundEffectTransform.rotation);
+        GameObject.Instantiate (groundEffect, groundEffectTransform.position, groundEffectTransform.rotation);
         OnePieceSoundManager.Instance.MakeBombSound ();
         // GenEnemy uses the enemy from CastFirstKick, so this must not run before a kick has
         // connected.

@@ -31,8 +31,8 @@ public class ShinoSkillHelper : MonoBehaviour {
 			xPosition = GameController.Instance.minPointX;
 		}
 		
-		GameObject temp = (GameObject)Instantiate (bugs, new Vector2 (xPosition, transform.position.y + deltaY), transform.rotation);
-		SkillObjectOnePiece skillOP = temp.GetComponent<SkillObjectOnePiece> ();
+		GameObject bug = Instantiate (bugs, new Vector2 (xPosition, transform.position.y + deltaY), transform.rotation);
+		SkillObjectOnePiece skillOP = bug.GetComponent<SkillObjectOnePiece> ();
 		// Tags the hazard with the caster's side so it is told apart from the enemy's.
 		skillOP.skillType = gameObject.GetComponent<PlayerController> ().currentTypeObject;
 	}

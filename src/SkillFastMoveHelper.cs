@@ -38,7 +38,6 @@ public class SkillFastMoveHelper : MonoBehaviour {
                     // repeat on every frame the ray overlaps a target.
                     if (hit.collider.gameObject.GetComponent<PlayerController>() != null && hit.collider.gameObject.GetComponent<PlayerController>().currentTypeObject != playerControler.currentTypeObject)
                     {
-                        PlayerController playerControllerHitted = hit.collider.gameObject.GetComponent<PlayerController>();
                         SpecialEffectsHelper.Instance.GenRandomSkillEffect(hit.collider.gameObject);
                         OnePieceSoundManager.Instance.MakeNormalHitSound();
                     }

@@ -29,7 +29,7 @@ public class SkillHelper : MonoBehaviour {
 	}
 
 	public void SumonDumbObject(int i) {
-		GameObject skillObj = Instantiate(objects[i], transforms[i].position, transforms[i].rotation) ;
+		Instantiate(objects[i], transforms[i].position, transforms[i].rotation) ;
 	}
 
 	public void ShowObject(int i) {

@@ -69,26 +69,26 @@ public class SpecialEffectsHelper : MonoBehaviour
     {
         // Pickups always spawn at height 0.4 under the given x, whatever the source height.
         Vector3 pos = new Vector3(position.x, 0.4f, position.z);
-        GameObject a = (GameObject)Instantiate(coin, pos, Quaternion.identity);
+        Instantiate(coin, pos, Quaternion.identity);
 
     }
 
     public void GenWeapon(Vector3 position)
     {
         Vector3 pos = new Vector3(position.x, 0.4f, position.z);
-        GameObject a = (GameObject)Instantiate(weapon, pos, Quaternion.identity);
+        Instantiate(weapon, pos, Quaternion.identity);
     }
 
     public void GenHealth(Vector3 position)
     {
         Vector3 pos = new Vector3(position.x, 0.4f, position.z);
-        GameObject a = (GameObject)Instantiate(health, pos, Quaternion.identity);
+        Instantiate(health, pos, Quaternion.identity);
     }
 
     public void GenMana(Vector3 position)
     {
         Vector3 pos = new Vector3(position.x, 0.4f, position.z);
-        GameObject a = (GameObject)Instantiate(mana, pos, Quaternion.identity);
+        Instantiate(mana, pos, Quaternion.identity);
     }
 
 
@@ -99,7 +99,7 @@ public class SpecialEffectsHelper : MonoBehaviour
     private ParticleSystem instantiate(ParticleSystem prefab, Vector3 position, 
         Quaternion rotation)
     {
-        ParticleSystem newParticleSystem = (ParticleSystem)Object.Instantiate(prefab,
+        ParticleSystem newParticleSystem = Object.Instantiate(prefab,
                                                             new Vector3(position.x, position.y, 0), rotation);
 
         newParticleSystem.GetComponent<Renderer>().sortingLayerName = "Effect";
