@@ -548,8 +548,7 @@ public class AI : MonoBehaviour {
 		float distance = CaculateDistanceFromPlayer();
 		if(distance >= GetMaxSkillViewLength() && characterController.skillStatus[GetIndexOfFartestSkill()].canUseSkill)
 		{
-			int rs = GetIndexOfFartestSkill();
-			return rs;
+			return GetIndexOfFartestSkill();
 		}
 		return -1;
 	}
@@ -568,17 +567,17 @@ public class AI : MonoBehaviour {
 	/// </summary>
 	private int GetIndexOfFartestSkill()
 	{
-		int rs = 0;
-		float val = skillViewsLength[rs];
+		int index = 0;
+		float length = skillViewsLength[index];
 		for(int i=1;i<skillViewsLength.Length;i++)
 		{
-			if(val < skillViewsLength[i])
+			if(length < skillViewsLength[i])
 			{
-				val = skillViewsLength[i];
-				rs = i;
+				length = skillViewsLength[i];
+				index = i;
 			}
 		}
-		return rs;
+		return index;
 	}
 
 }

@@ -46,11 +46,11 @@ public class ChojiRollingSkill : MonoBehaviour {
 		{
 			// Translate works in local space, so the Y rotation sets the direction.
 			transform.Translate(new Vector2(moveSpeed * Time.deltaTime,0));
-			PlayerController eneny0 = skillhelper.CastFirstEnemy(rayOrigional,atkLength);
-			if(eneny0!=null)
+			PlayerController firstEnemy = skillhelper.CastFirstEnemy(rayOrigional,atkLength);
+			if(firstEnemy!=null)
 			{
 				// A found enemy is kept even after the ray misses, until ResetState.
-				enemy = eneny0 ;
+				enemy = firstEnemy;
 			}
 			if(enemy !=null)
 			{

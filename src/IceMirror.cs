@@ -64,7 +64,7 @@ public class IceMirror : MonoBehaviour {
 	
 	public PlayerController CastFirstEnemy(float viewLength)
 	{
-		PlayerController rs = null;
+		PlayerController enemy = null;
 		RaycastHit2D[] hits = Physics2D.RaycastAll(rayOrigional.position,(GetIntDirection() == 1 ? Vector2.right : Vector2.left),viewLength);
         foreach(RaycastHit2D hit in hits)
         {
@@ -73,11 +73,11 @@ public class IceMirror : MonoBehaviour {
             // The mirror's side comes from its own SkillObjectOnePiece, not from a fighter.
             if (character.currentTypeObject != GetComponent<SkillObjectOnePiece>().skillType)
             {
-				rs = character;
+				enemy = character;
 				break;
             }
         }
-		return rs;
+		return enemy;
 	}
 	
 	public int GetIntDirection()

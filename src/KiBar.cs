@@ -73,7 +73,7 @@ public class KiBar : MonoBehaviour {
 		//set pos
 		movingPart.transform.position = startPosition.position;
 
-		SetcurrentcurrentSpeedAndTargetWidth ();
+		SetCurrentSpeedAndTargetWidth ();
 
 	}
 
@@ -118,7 +118,7 @@ public class KiBar : MonoBehaviour {
 
 	}
 
-	void SetcurrentcurrentSpeedAndTargetWidth(){
+	void SetCurrentSpeedAndTargetWidth(){
 	}
 
 	
@@ -130,7 +130,7 @@ public class KiBar : MonoBehaviour {
 		// point.
 		canClick = true;
 		movingPart.GetComponent<MovingPart> ().enabled = true;
-		SetcurrentcurrentSpeedAndTargetWidth ();
+		SetCurrentSpeedAndTargetWidth ();
 
 	}
 

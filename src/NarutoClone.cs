@@ -89,8 +89,8 @@ public class NarutoClone : SkillObjectOnePiece {
     public int GetIntDirection()
     {
         // Only exactly 0 counts as right; any other y angle, such as 180, means left.
-        float a = this.transform.rotation.eulerAngles.y;
-        if (a == 0)
+        float yRotation = this.transform.rotation.eulerAngles.y;
+        if (yRotation == 0)
             return 1;
         else
             return -1;

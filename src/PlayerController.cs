@@ -75,7 +75,7 @@ public class PlayerController : AbstractCharacterControler {
     [HideInInspector]
     public BoxCollider2D box2D;
 
-    protected RaycastHit2D[] cm;
+    protected RaycastHit2D[] attackHits;
 
     public AI aiController;
 
@@ -543,16 +543,16 @@ public class PlayerController : AbstractCharacterControler {
     /// a different type_object take damage, and each is turned to face the attacker.
     /// </summary>
     public void CastAttack(int isStrongAtk) {
-        cm = Physics2D.RaycastAll(box2D.bounds.center, (GetIntDirection() == 1) ? Vector2.right : Vector2.left, attackLength);
+        attackHits = Physics2D.RaycastAll(box2D.bounds.center, (GetIntDirection() == 1) ? Vector2.right : Vector2.left, attackLength);
 
-        foreach (var rch2d in cm) {
-            PlayerController target = rch2d.collider.gameObject.GetComponent<PlayerController>();
+        foreach (var hit in attackHits) {
+            PlayerController target = hit.collider.gameObject.GetComponent<PlayerController>();
             if (target == null) {
                 continue;
             }
 
             if (target.currentTypeObject != currentTypeObject) {
-                SpecialEffectsHelper.Instance.GenRandomSkillEffect(rch2d.collider.gameObject);
+                SpecialEffectsHelper.Instance.GenRandomSkillEffect(hit.collider.gameObject);
 
                 if (GetIntDirection() == 1) {
                     target.ChangeDirection("left");
@@ -667,9 +667,7 @@ public class PlayerController : AbstractCharacterControler {
     }
 
     public RaycastHit2D[] CastView(float castLength) {
-        RaycastHit2D[] hitted = Physics2D.RaycastAll(box2D.bounds.center, (GetIntDirection() == 1) ? Vector2.right : Vector2.left, castLength);
-
-        return hitted;
+        return Physics2D.RaycastAll(box2D.bounds.center, (GetIntDirection() == 1) ? Vector2.right : Vector2.left, castLength);
     }
 
     public void DrawRayView(float castLength) {

@@ -26,14 +26,14 @@ public class PlayerSpawner : MonoBehaviour {
 
 	void Start () {
 		// Missing keys read as 0, which selects the first prefab in players.
-		int index1 = PlayerPrefs.GetInt("playerIndex");
-		int index2 = PlayerPrefs.GetInt("enemyIndex");
+		int playerIndex = PlayerPrefs.GetInt("playerIndex");
+		int enemyIndex = PlayerPrefs.GetInt("enemyIndex");
 		//set AI info
 		if(!isWatchMode)
 		{
 			aiInfo = AiInfoContainer.Load("monstercollection").aiInfo;
-			GenPlayer(index1);
-			GenEnemy(index2);
+			GenPlayer(playerIndex);
+			GenEnemy(enemyIndex);
 			// Training is on only when IsTraining is stored as exactly 1.
 			isTrainingMode = PlayerPrefs.GetInt("IsTraining")==1?true:false;
 			if(isTrainingMode)
@@ -56,8 +56,8 @@ public class PlayerSpawner : MonoBehaviour {
 			aiInfo = AiInfoContainer.Load("monstercollectionWatchMode").aiInfo;
 			// In watch mode both fighters load the WatchMode data files, and the player is driven
 			// by its own AI.
-			GenPlayerWatchMode(index1);
-			GenEnemyWatchMode(index2);
+			GenPlayerWatchMode(playerIndex);
+			GenEnemyWatchMode(enemyIndex);
 		}
 
 	}
@@ -69,12 +69,12 @@ public class PlayerSpawner : MonoBehaviour {
 		playerController.aiController.enabled = false;
 		float fastChargeSpeed = aiInfo.chargeSpeed;
 		//get info from csv string file and change skill cooldown
-		float[] y =SkillStatusInfo.Load("skillinfo").skillCooldown;
+		float[] cooldowns =SkillStatusInfo.Load("skillinfo").skillCooldown;
 		for(int i=0;i<playerController.skillStatus.Length;++i)
 		{
 			// Each skill starts with cooldown at its full MAX_COOLDOWN.
-			playerController.skillStatus[i].MAX_COOLDOWN = y[i];
-			playerController.skillStatus[i].cooldown = y[i];
+			playerController.skillStatus[i].MAX_COOLDOWN = cooldowns[i];
+			playerController.skillStatus[i].cooldown = cooldowns[i];
 			playerController.skillStatus[i].fastChargeSpeed = fastChargeSpeed;
 		}
 	}
@@ -86,11 +86,11 @@ public class PlayerSpawner : MonoBehaviour {
 		playerController.aiController.enabled = true;
 		float fastChargeSpeed = aiInfo.chargeSpeed;
 		//get info from csv string file and change skill cooldown
-		float[] y =SkillStatusInfo.Load("skillinfoWatchMode").skillCooldown;
+		float[] cooldowns =SkillStatusInfo.Load("skillinfoWatchMode").skillCooldown;
 		for(int i=0;i<playerController.skillStatus.Length;++i)
 		{
-			playerController.skillStatus[i].MAX_COOLDOWN = y[i];
-			playerController.skillStatus[i].cooldown = y[i];
+			playerController.skillStatus[i].MAX_COOLDOWN = cooldowns[i];
+			playerController.skillStatus[i].cooldown = cooldowns[i];
 			playerController.skillStatus[i].fastChargeSpeed = fastChargeSpeed;
 		}
 	}
@@ -102,11 +102,11 @@ public class PlayerSpawner : MonoBehaviour {
 		enemyController.currentTypeObject = PlayerController.type_object.ENEMY;
 		float fastChargeSpeed = aiInfo.enemyChargeSpeed;
 		//get info from csv string file and change skill cooldown
-		float[] y =SkillStatusInfo.Load("skillinfo").skillCooldown;
+		float[] cooldowns =SkillStatusInfo.Load("skillinfo").skillCooldown;
 		for(int i=0;i<enemyController.skillStatus.Length;++i)
 		{
-			enemyController.skillStatus[i].MAX_COOLDOWN = y[i+3];
-			enemyController.skillStatus[i].cooldown = y[i+3];
+			enemyController.skillStatus[i].MAX_COOLDOWN = cooldowns[i+3];
+			enemyController.skillStatus[i].cooldown = cooldowns[i+3];
 			enemyController.skillStatus[i].fastChargeSpeed = fastChargeSpeed;
 		}
 	}
@@ -117,11 +117,11 @@ public class PlayerSpawner : MonoBehaviour {
 		enemyController.currentTypeObject = PlayerController.type_object.ENEMY;
 		float fastChargeSpeed = aiInfo.enemyChargeSpeed;
 		//get info from csv string file and change skill cooldown
-		float[] y =SkillStatusInfo.Load("skillinfoWatchMode").skillCooldown;
+		float[] cooldowns =SkillStatusInfo.Load("skillinfoWatchMode").skillCooldown;
 		for(int i=0;i<enemyController.skillStatus.Length;++i)
 		{
-			enemyController.skillStatus[i].MAX_COOLDOWN = y[i+3];
-			enemyController.skillStatus[i].cooldown = y[i+3];
+			enemyController.skillStatus[i].MAX_COOLDOWN = cooldowns[i+3];
+			enemyController.skillStatus[i].cooldown = cooldowns[i+3];
 			enemyController.skillStatus[i].fastChargeSpeed = fastChargeSpeed;
 		}
 	}

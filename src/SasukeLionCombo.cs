@@ -29,15 +29,15 @@ public class SasukeLionCombo : MonoBehaviour {
 		RaycastHit2D[] results = playerController.CastView(maxTeleportPoint);
 		foreach(RaycastHit2D result in results)
 		{
-			PlayerController temp = result.collider.gameObject.GetComponent<PlayerController>();
-			if(temp == null)
+			PlayerController target = result.collider.gameObject.GetComponent<PlayerController>();
+			if(target == null)
 			{
 				continue;
 			}
-			if(temp.currentTypeObject != playerController.currentTypeObject)
+			if(target.currentTypeObject != playerController.currentTypeObject)
 			{
 				// Lands on the opponent's x but keeps the attacker's own height.
-				teleportTargetPoin = new Vector2(temp.transform.position.x, playerController.transform.position.y);
+				teleportTargetPoin = new Vector2(target.transform.position.x, playerController.transform.position.y);
 				return;
 			}
 		}
@@ -76,14 +76,14 @@ public class SasukeLionCombo : MonoBehaviour {
 		RaycastHit2D[] results = Physics2D.RaycastAll(rayCastOrigional.position, playerController.GetIntDirection() == 1 ? Vector2.right : Vector2.left, kickLength);
 		foreach(RaycastHit2D result in results)
 		{
-			PlayerController temp = result.collider.gameObject.GetComponent<PlayerController>();
-			if(temp == null)
+			PlayerController target = result.collider.gameObject.GetComponent<PlayerController>();
+			if(target == null)
 			{
 				continue;
 			}
-			if(temp.currentTypeObject != playerController.currentTypeObject)
+			if(target.currentTypeObject != playerController.currentTypeObject)
 			{
-				enemy = temp;
+				enemy = target;
 				break;
 			}
 		}
@@ -107,14 +107,14 @@ public class SasukeLionCombo : MonoBehaviour {
 		RaycastHit2D[] results = Physics2D.RaycastAll(rayCastOrigional.position, playerController.GetIntDirection() == 1 ? Vector2.right : Vector2.left, kickLength);
 		foreach(RaycastHit2D result in results)
 		{
-			PlayerController temp = result.collider.gameObject.GetComponent<PlayerController>();
-			if(temp == null)
+			PlayerController target = result.collider.gameObject.GetComponent<PlayerController>();
+			if(target == null)
 			{
 				continue;
 			}
-			if(temp.currentTypeObject != playerController.currentTypeObject)
+			if(target.currentTypeObject != playerController.currentTypeObject)
 			{
-				enemy = temp;
+				enemy = target;
 				break;
 			}
 		}

@@ -49,15 +49,15 @@ public class SpecialEffectsHelper : MonoBehaviour
     public void GenRandomEffect(GameObject enemy)
     {
         //Nguyen tac cua sinh qua sword = sinh ngau nhien tu 0 ---> sophantu - 4 (lo bi hut mau main vs mana)
-        int bound = Random.Range(0, effects.Length - 4);
-        HitEffect(bound, enemy.GetComponent<BoxCollider2D>().bounds.center, enemy.transform.rotation);
+        int index = Random.Range(0, effects.Length - 4);
+        HitEffect(index, enemy.GetComponent<BoxCollider2D>().bounds.center, enemy.transform.rotation);
     }
 	
 	public void GenRandomSkillEffect(GameObject enemy)
 	{
-		int bound = Random.Range(0, skillEffect.Length);
+		int index = Random.Range(0, skillEffect.Length);
 		// Empty skillEffect throws; the enemy needs a BoxCollider2D for the spawn point.
-		instantiate(skillEffect[bound],enemy.GetComponent<BoxCollider2D>().bounds.center, enemy.transform.rotation);
+		instantiate(skillEffect[index],enemy.GetComponent<BoxCollider2D>().bounds.center, enemy.transform.rotation);
 	}
 	
 	public void GenSwordSkillEffect(GameObject enemy)
