@@ -64,8 +64,8 @@ public class AndroidEnemy : EnemyControler
             if (Random.value < percentCounter)
             {
                 // A second roll, made only after a successful defend, can switch the game into
-                // mode 2.
-                GameController.Instance.mode = 2;
+                // MODE_DEF.
+                GameController.Instance.mode = GameController.MODE_DEF;
             }
             ResultTextControler.instance.ShowInfoText(TypeText.TYPE_DEFEND);
 

@@ -37,7 +37,7 @@ public class DefendEnemy : EnemyControler {
 			// A counter only happens while still alive, with chance percentCounter.
 			if(UnityEngine.Random.value < this.percentCounter)
 			{
-				GameController.Instance.mode = 2;
+				GameController.Instance.mode = GameController.MODE_DEF;
 			}
 			
 			ResultTextControler.instance.ShowInfoText(TypeText.TYPE_DEFEND );

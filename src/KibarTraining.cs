@@ -80,6 +80,6 @@ public class KibarTraining : KiBar {
 		yield return new WaitForSeconds(delayTime);
 		howtoAtkPanel.SetTextToAtkMiss();
 		howtoAtkPanel.gameObject.SetActive(true);
-		howtoAtkPanel.state = 3;
+		howtoAtkPanel.state = HowToAttackPanel.STATE_ATTACK_MISS;
 	}
 }

@@ -16,7 +16,7 @@ public class TeleportEnemy : EnemyControler {
             ResultTextControler.instance.ShowInfoText(TypeText.TYPE_DEFEND);
             if (Random.value < percentCounter)
             {
-                GameController.Instance.mode = 2;
+                GameController.Instance.mode = GameController.MODE_DEF;
             }
             SoundManager.Instance.TeleportSound();
             // Stops every coroutine on this component, not only teleport-related ones.
