@@ -57,15 +57,15 @@ public class GameService : MonoBehaviour
 
         // Any non-empty successful response counts as online; both content branches below return
         // true.
-        string str = GetHtmlFromUri(connectionCheckUrl);
+        string html = GetHtmlFromUri(connectionCheckUrl);
 
-        if (str == string.Empty)
+        if (html == string.Empty)
         {
             return false;
         }
         else
         {
-            if (str.Contains("schema.org/WebPage"))
+            if (html.Contains("schema.org/WebPage"))
             {
                 return true;
             }

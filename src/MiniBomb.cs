@@ -23,21 +23,21 @@ public class MiniBomb : SkillObject {
 	
 	void Start()
 	{
-		int z;
+		int yAngle;
 		// rotation.y is a quaternion component, not an angle: 0 means unflipped, anything else is
 		// treated as facing 180 degrees.
 		if (transform.rotation.y == 0)
-			z = 0;
+			yAngle = 0;
 		else
-			z = 180;
+			yAngle = 180;
 		
 		// A random flight time before stopping spreads the bombs out.
 		timeMove = Random.Range(0.05f,0.25f);
 		
 		// Random tilt from -15 to 39 degrees; the int overload of Range excludes the upper bound.
-		int x = Random.Range(-15,40);
+		int tilt = Random.Range(-15,40);
 		
-		transform.rotation = Quaternion.Euler(new Vector3(transform.rotation.x, z, x));
+		transform.rotation = Quaternion.Euler(new Vector3(transform.rotation.x, yAngle, tilt));
 		
 		//Tu dong cho stop sau X s de tao animation
 		StartCoroutine(AutoStopThread());

@@ -16,11 +16,10 @@ public class ShinoSkillHelper : MonoBehaviour {
 	/// to arena x.
 	/// </summary>
 	public void GenBug() {
-		// This local shadows the field; the field is still used for facing below.
-		PlayerController playerController = utilSkillHelper.CastFirstEnemy(this.maxRange);
+		PlayerController enemy = utilSkillHelper.CastFirstEnemy(this.maxRange);
 		float xPosition;
-		if (playerController != null) {
-			xPosition = playerController.gameObject.transform.position.x;
+		if (enemy != null) {
+			xPosition = enemy.gameObject.transform.position.x;
 		} else {
 			xPosition = this.playerController.GetIntDirection() == 1 ? this.transform.position.x + maxRange : this.transform.position.x - maxRange;
 		}
